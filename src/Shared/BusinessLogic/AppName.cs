@@ -1,0 +1,8 @@
+namespace CysaDex.Core.BusinessLogic
+{
+    public enum AppName
+    {
+        ixrovex,
+        mividor
+    }
+}

@@ -1,0 +1,8 @@
+namespace CysaDex.Core.BusinessLogic
+{
+    public enum DeviceType
+    {
+        iOS,
+        Android
+    }
+}
