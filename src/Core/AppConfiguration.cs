@@ -12,7 +12,14 @@ namespace CysaDex.Core.BusinessLogic
         {
             get
             {
-                if (this.app == AppName.Ixrovex)
+                // JOBAPP_API_URL points the app at another server, such as the job API stand-in on this machine
+                string overrideURL = System.Environment.GetEnvironmentVariable("JOBAPP_API_URL");
+                if (!string.IsNullOrEmpty(overrideURL))
+                {
+                    return overrideURL;
+                }
+
+                if (this.app == AppName.ixrovex)
                 {
                     return "https://api.jobs-primary.example/v3/de/jobapp";
                 }

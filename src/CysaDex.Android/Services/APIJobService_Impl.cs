@@ -47,7 +47,7 @@ namespace CysaDex.Core.Services
             Quantity = 20;
             Offset = 1;
 
-            if (AppConfiguration.Instance.app == App.CysaDex)
+            if (AppConfiguration.Instance.app == AppName.ixrovex)
             {
                 Limit = 250;
             }
@@ -76,7 +76,7 @@ namespace CysaDex.Core.Services
             var client = new RestClient(AppConfiguration.Instance.ApiURL + "/deleted");
             var request = new RestRequest("/", Method.GET);
 
-            request.AddParameter("c", AppConfiguration.Instance.app == App.CysaDex ? "ixrovex" : "mividor");
+            request.AddParameter("c", AppConfiguration.Instance.app == AppName.ixrovex ? "ixrovex" : "mividor");
 
             string ids = "[";
             foreach (var job in jobs)
@@ -149,9 +149,9 @@ namespace CysaDex.Core.Services
             var request = new RestRequest("/", Method.GET);
 
             var s = ServiceProvider.APICloudMessagingService();
-            request.AddParameter("c", s.Name == CloudMessagingService.FJ_CC ? "ixrovex" : "mividor");
+            request.AddParameter("c", s.Name == AppName.ixrovex ? "ixrovex" : "mividor");
             request.AddParameter("device", s.DeviceID);
-            request.AddParameter("devicetype", s.Type == CloudMessagingServiceType.iOS ? "ios" : "android");
+            request.AddParameter("devicetype", s.Type == DeviceType.iOS ? "ios" : "android");
 
             client.ExecuteAsync(request, response =>
             {
@@ -216,13 +216,13 @@ namespace CysaDex.Core.Services
             Builder.Populate(request, SettingsRequest);
 
             var s = ServiceProvider.APICloudMessagingService();
-            request.AddParameter("c", s.Name == CloudMessagingService.FJ_CC ? "ixrovex" : "mividor");
+            request.AddParameter("c", s.Name == AppName.ixrovex ? "ixrovex" : "mividor");
             request.AddParameter("quantity", Quantity);
             request.AddParameter("limit", Limit);
             request.AddParameter("lang", "1");
             request.AddParameter("start", Offset);
             request.AddParameter("device", s.DeviceID);
-            request.AddParameter("devicetype", s.Type == CloudMessagingServiceType.iOS ? "ios" : "android");
+            request.AddParameter("devicetype", s.Type == DeviceType.iOS ? "ios" : "android");
             request.AddParameter("active_user_search", activeUserSearch);
 
             APIServiceResult_Impl result = null;
@@ -313,7 +313,7 @@ namespace CysaDex.Core.Services
 
             if (result.Jobs == null)
             {
-                result.Jobs = new JsonArray();
+                result.Jobs = new System.Json.JsonArray();
             }
 
             if (cb != null)

@@ -13,7 +13,7 @@ namespace CysaDex.Core.Database
         public override void Setup() {
             base.Setup();
             var departments = new List<Department>();
-            if (AppConfiguration.Instance.app == AppName.fmds)
+            if (AppConfiguration.Instance.app == AppName.ixrovex)
             {
                 departments.Add(new Department { Name = "Anlagenbau", Weight = 1, RemoteID = 1, Category = 12 });
                 departments.Add(new Department { Name = "Elektrotechnik", Weight = 2, RemoteID = 2, Category = 12 });
@@ -74,7 +74,7 @@ namespace CysaDex.Core.Database
             var validRetVal = new List<int>();
             foreach (int remoteID in remoteIDs)
             {
-                if (AppConfiguration.Instance.app == AppName.fmds)
+                if (AppConfiguration.Instance.app == AppName.ixrovex)
                 {
                     if (remoteID == 8)
                     {

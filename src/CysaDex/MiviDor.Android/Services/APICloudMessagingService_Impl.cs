@@ -1,9 +1,7 @@
 using System;
-using CysaDex.Core.Queries;
 using RestSharp;
 using System.Security.Cryptography;
 using CysaDex.Core.BusinessLogic;
-using CysaDex.Core.Storage;
 
 namespace CysaDex.Core.Services
 {
@@ -59,10 +57,10 @@ namespace CysaDex.Core.Services
 
 			var parameters = Builder.RequestMap (SettingsRequest);
 
-			parameters.Add ("c", Name == AppName.Ixrovex ? "ixrovex" : "mividor");
+			parameters.Add ("c", Name == AppName.ixrovex ? "ixrovex" : "mividor");
 			parameters.Add ("device", DeviceID);
 			parameters.Add ("pushid", PushID);
-			parameters.Add ("devicetype", Type == DeviceType.Apple ? "ios" : "android");
+			parameters.Add ("devicetype", Type == DeviceType.iOS ? "ios" : "android");
 
 			if (delayInSeconds != 0)
 				parameters.Add ("delay", string.Format("{0}",delayInSeconds));
@@ -99,12 +97,12 @@ namespace CysaDex.Core.Services
 			var request = new RestRequest ("/", Method.POST);
 			request.RequestFormat = DataFormat.Json;
 
-			var parameters = Builder.RequestMap (null);
+			var parameters = Builder.RequestMap (SettingsRequest);
 
-			parameters.Add ("c", Name == AppName.Ixrovex ? "ixrovex" : "mividor");
+			parameters.Add ("c", Name == AppName.ixrovex ? "ixrovex" : "mividor");
 			parameters.Add ("device", DeviceID);
 			parameters.Add ("pushid", PushID);
-			parameters.Add ("devicetype", Type == DeviceType.Apple ? "ios" : "android");
+			parameters.Add ("devicetype", Type == DeviceType.iOS ? "ios" : "android");
 
 			parameters.Add ("version", systemVersion);
 
@@ -141,9 +139,9 @@ namespace CysaDex.Core.Services
 
 			var parameters = Builder.RequestMap (SettingsRequest);
 
-			parameters.Add ("c", Name == AppName.Ixrovex ? "ixrovex" : "mividor");
+			parameters.Add ("c", Name == AppName.ixrovex ? "ixrovex" : "mividor");
 			parameters.Add ("device", DeviceID);
-			parameters.Add ("devicetype", Type == DeviceType.Apple ? "ios" : "android");
+			parameters.Add ("devicetype", Type == DeviceType.iOS ? "ios" : "android");
 			parameters.Add ("status", "0");
 
 			request.AddBody (parameters);

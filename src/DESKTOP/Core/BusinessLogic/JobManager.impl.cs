@@ -46,7 +46,7 @@ namespace CysaDex.Core.BusinessLogic
         BatchSize = 10;
         this.CurrentOffset = 1;
 
-        if (AppConfiguration.Instance.app == AppName.Ixrovex)
+        if (AppConfiguration.Instance.app == AppName.ixrovex)
         {
             Limit = 250;
         }

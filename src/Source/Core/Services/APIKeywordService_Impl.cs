@@ -4,8 +4,6 @@ using System.Json;
 using System.Collections.Generic;
 using System.Net;
 using CysaDex.Core.BusinessLogic;
-using Android.App;
-using Android.Content;
 
 namespace CysaDex.Core.Services
 {
