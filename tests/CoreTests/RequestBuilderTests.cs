@@ -28,5 +28,30 @@ namespace CoreTests
             Assert.False(map.ContainsKey("lat"));
             Assert.Equal("50", map["radius"]);
         }
+
+        [Fact]
+        public void WithoutZipTheCoordinatesGoInvariantAndJsonQuotesEachValue()
+        {
+            var request = new APISettingsRequest
+            {
+                SearchPhrase = "",
+                TargetGroup = new List<string> { "5", "6" },
+                Departments = new List<string> { "8", "10" },
+                Latitude = 52.5f,
+                Longitude = 13.25f,
+                Radius = 100
+            };
+            var builder = new APIRequestBuilder();
+
+            var map = builder.RequestMap(request);
+
+            Assert.Equal("5,6", map["target"]);
+            Assert.Equal("8,10", map["range"]);
+            Assert.False(map.ContainsKey("faculty[12]"));
+            Assert.Equal("52.5", map["lat"]);
+            Assert.Equal("13.25", map["lon"]);
+            Assert.Equal("{\"q\":\"\",\"target\":\"5,6\",\"range\":\"8,10\",\"lat\":\"52.5\",\"lon\":\"13.25\",\"radius\":\"100\"}", builder.Json(request));
+            Assert.Empty(builder.RequestMap(null));
+        }
     }
 }
