@@ -11,19 +11,39 @@ namespace job.Droid {
 		}
 		
 		public static void UpdateIdValues() {
-			global::SQLite.Net.Platform.XamarinAndroid.Resource.String.ApplicationName = global::job.Droid.Resource.String.ApplicationName;
-			global::SQLite.Net.Platform.XamarinAndroid.Resource.String.Hello = global::job.Droid.Resource.String.Hello;
-			global::SQLite.Net.Platform.XamarinAndroidN.Resource.String.ApplicationName = global::job.Droid.Resource.String.ApplicationName;
-			global::SQLite.Net.Platform.XamarinAndroidN.Resource.String.Hello = global::job.Droid.Resource.String.Hello;
 		}
 		
 		public class Animation {
+			
+			// aapt resource value: 0x7f04000b
+			public const int animation2 = 2130968587;
+			
+			// aapt resource value: 0x7f04000c
+			public const int animation3 = 2130968588;
+			
+			// aapt resource value: 0x7f04000d
+			public const int animation5 = 2130968589;
 			
 			// aapt resource value: 0x7f040000
 			public const int card_flip_left_in = 2130968576;
 			
 			// aapt resource value: 0x7f040001
 			public const int card_flip_left_out = 2130968577;
+			
+			// aapt resource value: 0x7f04000e
+			public const int DelayAnimation = 2130968590;
+			
+			// aapt resource value: 0x7f04000f
+			public const int enter_fadein = 2130968591;
+			
+			// aapt resource value: 0x7f040010
+			public const int enter_slide_left_noalpha = 2130968592;
+			
+			// aapt resource value: 0x7f040011
+			public const int exit_fadein = 2130968593;
+			
+			// aapt resource value: 0x7f040012
+			public const int exit_slide_left_noalpha = 2130968594;
 			
 			// aapt resource value: 0x7f040002
 			public const int push_left_in = 2130968578;
@@ -49,6 +69,15 @@ namespace job.Droid {
 			// aapt resource value: 0x7f040009
 			public const int slide_out_right = 2130968585;
 			
+			// aapt resource value: 0x7f040013
+			public const int SlideInHorzontal = 2130968595;
+			
+			// aapt resource value: 0x7f040014
+			public const int SlideInHorzontalReverse = 2130968596;
+			
+			// aapt resource value: 0x7f040015
+			public const int SlideOutHorizontal = 2130968597;
+			
 			// aapt resource value: 0x7f04000a
 			public const int stay_animation = 2130968586;
 			
@@ -61,6 +90,9 @@ namespace job.Droid {
 		}
 		
 		public class Array {
+			
+			// aapt resource value: 0x7f0c0001
+			public const int list_of_hints = 2131492865;
 			
 			// aapt resource value: 0x7f0c0000
 			public const int sm_searchterm_hints = 2131492864;
@@ -154,11 +186,26 @@ namespace job.Droid {
 		
 		public class Boolean {
 			
+			// aapt resource value: 0x7f0a0003
+			public const int customFont = 2131361795;
+			
+			// aapt resource value: 0x7f0a0004
+			public const int isTablet = 2131361796;
+			
+			// aapt resource value: 0x7f0a0005
+			public const int isTest = 2131361797;
+			
 			// aapt resource value: 0x7f0a0000
 			public const int is_Debug = 2131361792;
 			
 			// aapt resource value: 0x7f0a0001
 			public const int is_tablet = 2131361793;
+			
+			// aapt resource value: 0x7f0a0006
+			public const int jobs_splitlayout = 2131361798;
+			
+			// aapt resource value: 0x7f0a0007
+			public const int multipane = 2131361799;
 			
 			// aapt resource value: 0x7f0a0002
 			public const int split_layout = 2131361794;
@@ -263,11 +310,17 @@ namespace job.Droid {
 			// aapt resource value: 0x7f07002e
 			public const int ixrovex_aqua = 2131165230;
 			
+			// aapt resource value: 0x7f070032
+			public const int job_background_titlebar = 2131165234;
+			
 			// aapt resource value: 0x7f07002c
 			public const int jobs_background_clear_red = 2131165228;
 			
 			// aapt resource value: 0x7f07002d
 			public const int jobs_background_white_red = 2131165229;
+			
+			// aapt resource value: 0x7f070033
+			public const int lightBlue = 2131165235;
 			
 			// aapt resource value: 0x7f070028
 			public const int map_circle = 2131165224;
@@ -322,6 +375,9 @@ namespace job.Droid {
 			
 			// aapt resource value: 0x7f07002b
 			public const int searchbar_button_selected_background = 2131165227;
+			
+			// aapt resource value: 0x7f070034
+			public const int white = 2131165236;
 			
 			static Color() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -703,11 +759,17 @@ namespace job.Droid {
 			// aapt resource value: 0x7f02000d
 			public const int actionbar_background = 2130837517;
 			
+			// aapt resource value: 0x7f02009c
+			public const int administration = 2130837660;
+			
 			// aapt resource value: 0x7f02000e
 			public const int asphalt = 2130837518;
 			
 			// aapt resource value: 0x7f02000f
 			public const int background_placeholder = 2130837519;
+			
+			// aapt resource value: 0x7f02009d
+			public const int backoffice = 2130837661;
 			
 			// aapt resource value: 0x7f020010
 			public const int baseline_warning_24px = 2130837520;
@@ -733,6 +795,12 @@ namespace job.Droid {
 			// aapt resource value: 0x7f020017
 			public const int button_search_mask = 2130837527;
 			
+			// aapt resource value: 0x7f02009e
+			public const int careconception = 2130837662;
+			
+			// aapt resource value: 0x7f02009f
+			public const int career = 2130837663;
+			
 			// aapt resource value: 0x7f020018
 			public const int checkbox_background = 2130837528;
 			
@@ -747,6 +815,21 @@ namespace job.Droid {
 			
 			// aapt resource value: 0x7f02001c
 			public const int checkbox_super_background = 2130837532;
+			
+			// aapt resource value: 0x7f0200a0
+			public const int CheckboxHalveSelectedOverview = 2130837664;
+			
+			// aapt resource value: 0x7f0200a1
+			public const int CheckboxNeutralOverview = 2130837665;
+			
+			// aapt resource value: 0x7f0200a2
+			public const int CheckboxSelectedOverview = 2130837666;
+			
+			// aapt resource value: 0x7f0200a3
+			public const int collapse = 2130837667;
+			
+			// aapt resource value: 0x7f0200a4
+			public const int collapse_icon = 2130837668;
 			
 			// aapt resource value: 0x7f02001d
 			public const int common_full_open_on_phone = 2130837533;
@@ -826,14 +909,59 @@ namespace job.Droid {
 			// aapt resource value: 0x7f020036
 			public const int common_signin_btn_text_pressed_light = 2130837558;
 			
+			// aapt resource value: 0x7f0200a5
+			public const int content_top_buttonsearchx = 2130837669;
+			
+			// aapt resource value: 0x7f0200a6
+			public const int department = 2130837670;
+			
+			// aapt resource value: 0x7f0200a7
+			public const int details_icon_addressbook = 2130837671;
+			
+			// aapt resource value: 0x7f0200a8
+			public const int details_icon_download = 2130837672;
+			
+			// aapt resource value: 0x7f0200a9
+			public const int details_icon_mail = 2130837673;
+			
+			// aapt resource value: 0x7f0200aa
+			public const int details_icon_map = 2130837674;
+			
+			// aapt resource value: 0x7f0200ab
+			public const int details_icon_online = 2130837675;
+			
+			// aapt resource value: 0x7f0200ac
+			public const int details_icon_phone = 2130837676;
+			
+			// aapt resource value: 0x7f0200ad
+			public const int details_icon_share = 2130837677;
+			
+			// aapt resource value: 0x7f0200ae
+			public const int dual = 2130837678;
+			
 			// aapt resource value: 0x7f020037
 			public const int edit_text_background = 2130837559;
+			
+			// aapt resource value: 0x7f0200af
+			public const int engineering = 2130837679;
+			
+			// aapt resource value: 0x7f0200b0
+			public const int expand = 2130837680;
+			
+			// aapt resource value: 0x7f0200b1
+			public const int expand_icon = 2130837681;
 			
 			// aapt resource value: 0x7f020038
 			public const int fav_background_rounded = 2130837560;
 			
+			// aapt resource value: 0x7f0200b2
+			public const int firststage = 2130837682;
+			
 			// aapt resource value: 0x7f020039
 			public const int floating_action_button = 2130837561;
+			
+			// aapt resource value: 0x7f0200b3
+			public const int graduate = 2130837683;
 			
 			// aapt resource value: 0x7f02003a
 			public const int ic_action_accept = 2130837562;
@@ -1015,8 +1143,44 @@ namespace job.Droid {
 			// aapt resource value: 0x7f020075
 			public const int ic_skillsmall_student = 2130837621;
 			
+			// aapt resource value: 0x7f0200b4
+			public const int ic_zum_notification = 2130837684;
+			
+			// aapt resource value: 0x7f0200b5
+			public const int ico_heartfull_blank_44 = 2130837685;
+			
+			// aapt resource value: 0x7f0200b6
+			public const int ico_heartfull_grey_44 = 2130837686;
+			
+			// aapt resource value: 0x7f0200b7
+			public const int icon_list_addcontact = 2130837687;
+			
+			// aapt resource value: 0x7f0200b8
+			public const int icon_list_call = 2130837688;
+			
+			// aapt resource value: 0x7f0200b9
+			public const int icon_list_download = 2130837689;
+			
+			// aapt resource value: 0x7f0200ba
+			public const int icon_list_map = 2130837690;
+			
+			// aapt resource value: 0x7f0200bb
+			public const int icon_list_msg = 2130837691;
+			
+			// aapt resource value: 0x7f0200bc
+			public const int icon_list_openinbrowser = 2130837692;
+			
+			// aapt resource value: 0x7f0200bd
+			public const int icon_list_share = 2130837693;
+			
 			// aapt resource value: 0x7f020076
 			public const int indeterminate_check_box = 2130837622;
+			
+			// aapt resource value: 0x7f0200be
+			public const int infosheet_star_marked = 2130837694;
+			
+			// aapt resource value: 0x7f0200bf
+			public const int infosheet_star_normal = 2130837695;
 			
 			// aapt resource value: 0x7f020077
 			public const int jb_contact_apply = 2130837623;
@@ -1069,8 +1233,38 @@ namespace job.Droid {
 			// aapt resource value: 0x7f020087
 			public const int jobs_list_header_background = 2130837639;
 			
+			// aapt resource value: 0x7f0200c0
+			public const int jobs_sidebar_row_active = 2130837696;
+			
+			// aapt resource value: 0x7f0200c1
+			public const int jobs_sidebar_row_selector = 2130837697;
+			
+			// aapt resource value: 0x7f0200c2
+			public const int junior = 2130837698;
+			
+			// aapt resource value: 0x7f0200c3
+			public const int media = 2130837699;
+			
 			// aapt resource value: 0x7f020088
 			public const int mividor_background = 2130837640;
+			
+			// aapt resource value: 0x7f0200c4
+			public const int mividor_other = 2130837700;
+			
+			// aapt resource value: 0x7f0200c5
+			public const int mividor_sales = 2130837701;
+			
+			// aapt resource value: 0x7f0200c6
+			public const int noti_inapp = 2130837702;
+			
+			// aapt resource value: 0x7f0200c7
+			public const int notification = 2130837703;
+			
+			// aapt resource value: 0x7f0200c8
+			public const int othercategory = 2130837704;
+			
+			// aapt resource value: 0x7f0200c9
+			public const int personal = 2130837705;
 			
 			// aapt resource value: 0x7f020089
 			public const int pm_back = 2130837641;
@@ -1102,6 +1296,24 @@ namespace job.Droid {
 			// aapt resource value: 0x7f020092
 			public const int pm_textfield_normal = 2130837650;
 			
+			// aapt resource value: 0x7f0200ca
+			public const int procurement = 2130837706;
+			
+			// aapt resource value: 0x7f0200cb
+			public const int professional = 2130837707;
+			
+			// aapt resource value: 0x7f0200cc
+			public const int retail = 2130837708;
+			
+			// aapt resource value: 0x7f0200cd
+			public const int sales = 2130837709;
+			
+			// aapt resource value: 0x7f0200ce
+			public const int scientific = 2130837710;
+			
+			// aapt resource value: 0x7f0200cf
+			public const int security = 2130837711;
+			
 			// aapt resource value: 0x7f020093
 			public const int selector_back_button = 2130837651;
 			
@@ -1123,11 +1335,26 @@ namespace job.Droid {
 			// aapt resource value: 0x7f020099
 			public const int selector_search_button = 2130837657;
 			
+			// aapt resource value: 0x7f0200d0
+			public const int senior = 2130837712;
+			
 			// aapt resource value: 0x7f02009a
 			public const int spinner_background = 2130837658;
 			
 			// aapt resource value: 0x7f02009b
 			public const int splash_drawable = 2130837659;
+			
+			// aapt resource value: 0x7f0200d1
+			public const int technic = 2130837713;
+			
+			// aapt resource value: 0x7f0200d2
+			public const int timer_border = 2130837714;
+			
+			// aapt resource value: 0x7f0200d3
+			public const int zentevel_careconception = 2130837715;
+			
+			// aapt resource value: 0x7f0200d4
+			public const int zentevel_other = 2130837716;
 			
 			static Drawable() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1139,11 +1366,98 @@ namespace job.Droid {
 		
 		public class Id {
 			
+			// aapt resource value: 0x7f0d00af
+			public const int AddContactItem = 2131558575;
+			
+			// aapt resource value: 0x7f0d00b0
+			public const int ApplyOnlineItem = 2131558576;
+			
+			// aapt resource value: 0x7f0d00b4
+			public const int CallContactItem = 2131558580;
+			
+			// aapt resource value: 0x7f0d00b8
+			public const int ContactTitleView = 2131558584;
+			
+			// aapt resource value: 0x7f0d00b9
+			public const int ContentLayout = 2131558585;
+			
+			// aapt resource value: 0x7f0d00c7
+			public const int FavoritesButton = 2131558599;
+			
+			// aapt resource value: 0x7f0d00cf
+			public const int HeaderLayout = 2131558607;
+			
+			// aapt resource value: 0x7f0d00e6
+			public const int JobsButtonLayout = 2131558630;
+			
+			// aapt resource value: 0x7f0d00eb
+			public const int MailContactItem = 2131558635;
+			
+			// aapt resource value: 0x7f0d00f0
+			public const int MapsContactItem = 2131558640;
+			
+			// aapt resource value: 0x7f0d00f2
+			public const int MyMapView = 2131558642;
+			
+			// aapt resource value: 0x7f0d00fc
+			public const int PDFItem = 2131558652;
+			
+			// aapt resource value: 0x7f0d00fd
+			public const int PlaceView = 2131558653;
+			
+			// aapt resource value: 0x7f0d0100
+			public const int ProgressAndNumJobsText = 2131558656;
+			
+			// aapt resource value: 0x7f0d0101
+			public const int ProgressBar1 = 2131558657;
+			
+			// aapt resource value: 0x7f0d0109
+			public const int SearchMaskInfoButton = 2131558665;
+			
+			// aapt resource value: 0x7f0d010a
+			public const int SearchMaskPager = 2131558666;
+			
+			// aapt resource value: 0x7f0d0110
+			public const int ShareImage = 2131558672;
+			
+			// aapt resource value: 0x7f0d0111
+			public const int ShowMapsButton = 2131558673;
+			
+			// aapt resource value: 0x7f0d0112
+			public const int StatusIcon = 2131558674;
+			
+			// aapt resource value: 0x7f0d0118
+			public const int TextLayout = 2131558680;
+			
+			// aapt resource value: 0x7f0d011b
+			public const int TitleLabel = 2131558683;
+			
+			// aapt resource value: 0x7f0d011d
+			public const int TitleView = 2131558685;
+			
 			// aapt resource value: 0x7f0d0065
 			public const int aboutButton = 2131558501;
 			
 			// aapt resource value: 0x7f0d0064
 			public const int aboutButtonHolder = 2131558500;
+			
+			// aapt resource value: 0x7f0d00a9
+			public const int aboutDeviceIdentifierTextView = 2131558569;
+			
+			// aapt resource value: 0x7f0d00aa
+			public const int aboutPushIdentifierTextView = 2131558570;
+			
+			// aapt resource value: 0x7f0d00ab
+			public const int aboutVersionTextView = 2131558571;
+			
+			// aapt resource value: 0x7f0d00ae
+			public const int activateNotificationsTextView = 2131558574;
+			
+			// aapt resource value: 0x7f0d00ad
+			public const int activateNotifications_button = 2131558573;
+			
+			// aapt resource value: 0x7f0d00ac
+			public const int activatedTextView = 2131558572;
 			
 			// aapt resource value: 0x7f0d0029
 			public const int addJobContactButton = 2131558441;
@@ -1162,6 +1476,9 @@ namespace job.Droid {
 			
 			// aapt resource value: 0x7f0d0008
 			public const int backView = 2131558408;
+			
+			// aapt resource value: 0x7f0d00b1
+			public const int back_button_popup = 2131558577;
 			
 			// aapt resource value: 0x7f0d004b
 			public const int backgroundView = 2131558475;
@@ -1183,6 +1500,9 @@ namespace job.Droid {
 			
 			// aapt resource value: 0x7f0d00a3
 			public const int bottomTextView = 2131558563;
+			
+			// aapt resource value: 0x7f0d00b2
+			public const int btnBack = 2131558578;
 			
 			// aapt resource value: 0x7f0d004f
 			public const int btn_back = 2131558479;
@@ -1211,6 +1531,9 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0d003c
 			public const int buttonsView = 2131558460;
 			
+			// aapt resource value: 0x7f0d00b3
+			public const int buttons_container = 2131558579;
+			
 			// aapt resource value: 0x7f0d002c
 			public const int callContactButton = 2131558444;
 			
@@ -1229,6 +1552,15 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0d008f
 			public const int clearSearchSettings = 2131558543;
 			
+			// aapt resource value: 0x7f0d00b5
+			public const int closeLayout = 2131558581;
+			
+			// aapt resource value: 0x7f0d00b6
+			public const int contact_icon = 2131558582;
+			
+			// aapt resource value: 0x7f0d00b7
+			public const int contact_title = 2131558583;
+			
 			// aapt resource value: 0x7f0d0028
 			public const int contactsTitleView = 2131558440;
 			
@@ -1241,17 +1573,44 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0d0093
 			public const int customFavBox = 2131558547;
 			
+			// aapt resource value: 0x7f0d00ba
+			public const int delete_button_clear = 2131558586;
+			
+			// aapt resource value: 0x7f0d00bd
+			public const int departmentButton = 2131558589;
+			
+			// aapt resource value: 0x7f0d00be
+			public const int departmentButtonImage = 2131558590;
+			
+			// aapt resource value: 0x7f0d00bf
+			public const int departmentButtonLabel = 2131558591;
+			
+			// aapt resource value: 0x7f0d00c0
+			public const int departmentCheckbox = 2131558592;
+			
 			// aapt resource value: 0x7f0d0099
 			public const int departmentTitleView = 2131558553;
 			
+			// aapt resource value: 0x7f0d00bb
+			public const int department_container = 2131558587;
+			
+			// aapt resource value: 0x7f0d00bc
+			public const int department_subviews_container = 2131558588;
+			
 			// aapt resource value: 0x7f0d0092
 			public const int deprecationIcon = 2131558546;
+			
+			// aapt resource value: 0x7f0d00c1
+			public const int divider = 2131558593;
 			
 			// aapt resource value: 0x7f0d0075
 			public const int dividerSuper = 2131558517;
 			
 			// aapt resource value: 0x7f0d0089
 			public const int dividerView = 2131558537;
+			
+			// aapt resource value: 0x7f0d00c2
+			public const int divider_notifications = 2131558594;
 			
 			// aapt resource value: 0x7f0d002e
 			public const int downloadPDF = 2131558446;
@@ -1271,14 +1630,71 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0d0087
 			public const int explanationViewHolder = 2131558535;
 			
+			// aapt resource value: 0x7f0d00c3
+			public const int favButton = 2131558595;
+			
+			// aapt resource value: 0x7f0d00c4
+			public const int favFrameLayout = 2131558596;
+			
+			// aapt resource value: 0x7f0d00c5
+			public const int favIconLayout = 2131558597;
+			
 			// aapt resource value: 0x7f0d0095
 			public const int favTitleView = 2131558549;
 			
 			// aapt resource value: 0x7f0d003e
 			public const int fav_button = 2131558462;
 			
+			// aapt resource value: 0x7f0d00c6
+			public const int favorite_add_popup = 2131558598;
+			
 			// aapt resource value: 0x7f0d0096
 			public const int favoritesButton = 2131558550;
+			
+			// aapt resource value: 0x7f0d00c8
+			public const int findMoreTV = 2131558600;
+			
+			// aapt resource value: 0x7f0d00c9
+			public const int footer_favorites_tv = 2131558601;
+			
+			// aapt resource value: 0x7f0d00ca
+			public const int footer_search_tv = 2131558602;
+			
+			// aapt resource value: 0x7f0d00cb
+			public const int fragmentContainer = 2131558603;
+			
+			// aapt resource value: 0x7f0d00cc
+			public const int header_search_maxdistance_textview = 2131558604;
+			
+			// aapt resource value: 0x7f0d00cd
+			public const int header_search_overview_layout = 2131558605;
+			
+			// aapt resource value: 0x7f0d00ce
+			public const int header_search_save_notification_textview = 2131558606;
+			
+			// aapt resource value: 0x7f0d00d0
+			public const int icon = 2131558608;
+			
+			// aapt resource value: 0x7f0d00d1
+			public const int idJobsDetailFavoritesButton = 2131558609;
+			
+			// aapt resource value: 0x7f0d00d2
+			public const int idJobsDetailFavoritesNoOfJobs = 2131558610;
+			
+			// aapt resource value: 0x7f0d00d3
+			public const int idJobsDetailFavoritesViewPopup = 2131558611;
+			
+			// aapt resource value: 0x7f0d00d4
+			public const int idJobsDetailNavBack = 2131558612;
+			
+			// aapt resource value: 0x7f0d00d5
+			public const int idJobsDetailNavTitle = 2131558613;
+			
+			// aapt resource value: 0x7f0d00d6
+			public const int imageButtonMapExpand = 2131558614;
+			
+			// aapt resource value: 0x7f0d00d7
+			public const int imageViewIndicatorNotifications = 2131558615;
 			
 			// aapt resource value: 0x7f0d0011
 			public const int ixrovexLogo = 2131558417;
@@ -1325,14 +1741,56 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0d003b
 			public const int jobDescriptionView = 2131558459;
 			
+			// aapt resource value: 0x7f0d00e2
+			public const int jobListAdapter_readIndicatorView = 2131558626;
+			
+			// aapt resource value: 0x7f0d00e3
+			public const int jobListItemLinearLayout = 2131558627;
+			
 			// aapt resource value: 0x7f0d004a
 			public const int jobStatusOverviewButton = 2131558474;
 			
 			// aapt resource value: 0x7f0d0049
 			public const int jobStatusOverviewText = 2131558473;
 			
+			// aapt resource value: 0x7f0d00d8
+			public const int job_location_textview = 2131558616;
+			
+			// aapt resource value: 0x7f0d00d9
+			public const int job_title_textview = 2131558617;
+			
+			// aapt resource value: 0x7f0d00da
+			public const int joblist_detailfragment_container = 2131558618;
+			
+			// aapt resource value: 0x7f0d00db
+			public const int joblist_detailstatus_myborder = 2131558619;
+			
+			// aapt resource value: 0x7f0d00dc
+			public const int joblist_findmore_list = 2131558620;
+			
+			// aapt resource value: 0x7f0d00dd
+			public const int joblist_loading_detail = 2131558621;
+			
+			// aapt resource value: 0x7f0d00de
+			public const int joblist_loading_list = 2131558622;
+			
+			// aapt resource value: 0x7f0d00df
+			public const int joblist_myborder = 2131558623;
+			
+			// aapt resource value: 0x7f0d00e0
+			public const int joblist_no_jobs = 2131558624;
+			
+			// aapt resource value: 0x7f0d00e1
+			public const int joblist_online_detail = 2131558625;
+			
 			// aapt resource value: 0x7f0d0066
 			public const int jobsButtonLayout = 2131558502;
+			
+			// aapt resource value: 0x7f0d00e4
+			public const int jobs_favorite_imageButton = 2131558628;
+			
+			// aapt resource value: 0x7f0d00e5
+			public const int jobs_listfooter = 2131558629;
 			
 			// aapt resource value: 0x7f0d0054
 			public const int jobs_status = 2131558484;
@@ -1340,17 +1798,35 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0d0053
 			public const int jobs_view_jobs_parent = 2131558483;
 			
+			// aapt resource value: 0x7f0d00e7
+			public const int jobslist = 2131558631;
+			
+			// aapt resource value: 0x7f0d00e8
+			public const int jobslist_pager = 2131558632;
+			
 			// aapt resource value: 0x7f0d009b
 			public const int layout_stub = 2131558555;
 			
 			// aapt resource value: 0x7f0d0091
 			public const int listView1 = 2131558545;
 			
+			// aapt resource value: 0x7f0d00e9
+			public const int list_wrapper = 2131558633;
+			
 			// aapt resource value: 0x7f0d0060
 			public const int loadingProgress = 2131558496;
 			
+			// aapt resource value: 0x7f0d00ea
+			public const int locationSearchIconText = 2131558634;
+			
 			// aapt resource value: 0x7f0d002f
 			public const int logoView = 2131558447;
+			
+			// aapt resource value: 0x7f0d00ec
+			public const int main_searchfragment_root = 2131558636;
+			
+			// aapt resource value: 0x7f0d00ed
+			public const int mainscroll = 2131558637;
 			
 			// aapt resource value: 0x7f0d0083
 			public const int map = 2131558531;
@@ -1367,8 +1843,17 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0d0081
 			public const int mapHolder = 2131558529;
 			
+			// aapt resource value: 0x7f0d00f1
+			public const int mapSearchButton = 2131558641;
+			
 			// aapt resource value: 0x7f0d0098
 			public const int mapTitleView = 2131558552;
+			
+			// aapt resource value: 0x7f0d00ee
+			public const int map_container = 2131558638;
+			
+			// aapt resource value: 0x7f0d00ef
+			public const int map_holder = 2131558639;
 			
 			// aapt resource value: 0x7f0d002b
 			public const int messageContactButton = 2131558443;
@@ -1376,14 +1861,26 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0d008a
 			public const int newJobsFound = 2131558538;
 			
+			// aapt resource value: 0x7f0d00f3
+			public const int newJobsFoundLayout = 2131558643;
+			
 			// aapt resource value: 0x7f0d008d
 			public const int newJobsTextView = 2131558541;
+			
+			// aapt resource value: 0x7f0d00f4
+			public const int newSearchText = 2131558644;
+			
+			// aapt resource value: 0x7f0d00f5
+			public const int noFavoritesTV = 2131558645;
 			
 			// aapt resource value: 0x7f0d0001
 			public const int none = 2131558401;
 			
 			// aapt resource value: 0x7f0d0002
 			public const int normal = 2131558402;
+			
+			// aapt resource value: 0x7f0d00f6
+			public const int notificationActivatedCheckBox = 2131558646;
 			
 			// aapt resource value: 0x7f0d0085
 			public const int notificationCheckBox = 2131558533;
@@ -1397,20 +1894,35 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0d0086
 			public const int notificationStateTextView = 2131558534;
 			
+			// aapt resource value: 0x7f0d00f9
+			public const int notificationTextView = 2131558649;
+			
+			// aapt resource value: 0x7f0d00f7
+			public const int notificationsActivatedTextView = 2131558647;
+			
 			// aapt resource value: 0x7f0d008e
 			public const int notificationsActivitedTextView = 2131558542;
 			
 			// aapt resource value: 0x7f0d0072
 			public const int notificationsRemovalTextView = 2131558514;
 			
+			// aapt resource value: 0x7f0d00f8
+			public const int notificationsTextHolder = 2131558648;
+			
 			// aapt resource value: 0x7f0d008b
 			public const int notifications_text_holder = 2131558539;
+			
+			// aapt resource value: 0x7f0d00fa
+			public const int numberFavsText = 2131558650;
 			
 			// aapt resource value: 0x7f0d0094
 			public const int numberFavsTextView = 2131558548;
 			
 			// aapt resource value: 0x7f0d0052
 			public const int numberFavsTextViewActionBar = 2131558482;
+			
+			// aapt resource value: 0x7f0d00fb
+			public const int othersDivider = 2131558651;
 			
 			// aapt resource value: 0x7f0d0032
 			public const int outerLayout = 2131558450;
@@ -1442,8 +1954,14 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0d0070
 			public const int popup_landscape = 2131558512;
 			
+			// aapt resource value: 0x7f0d00fe
+			public const int popup_landscape_joboverload = 2131558654;
+			
 			// aapt resource value: 0x7f0d006d
 			public const int popup_portrait = 2131558509;
+			
+			// aapt resource value: 0x7f0d00ff
+			public const int popup_portrait_joboverload = 2131558655;
 			
 			// aapt resource value: 0x7f0d006a
 			public const int progressbar = 2131558506;
@@ -1460,6 +1978,15 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0d0055
 			public const int result_list_container = 2131558485;
 			
+			// aapt resource value: 0x7f0d0102
+			public const int resultsListContainer = 2131558658;
+			
+			// aapt resource value: 0x7f0d0103
+			public const int resultsListView = 2131558659;
+			
+			// aapt resource value: 0x7f0d0104
+			public const int resultsPager = 2131558660;
+			
 			// aapt resource value: 0x7f0d0057
 			public const int results_detail = 2131558487;
 			
@@ -1471,6 +1998,12 @@ namespace job.Droid {
 			
 			// aapt resource value: 0x7f0d009d
 			public const int rootView = 2131558557;
+			
+			// aapt resource value: 0x7f0d0105
+			public const int sampleTextView = 2131558661;
+			
+			// aapt resource value: 0x7f0d0106
+			public const int sampleTextViewDepartments = 2131558662;
 			
 			// aapt resource value: 0x7f0d0003
 			public const int satellite = 2131558403;
@@ -1487,11 +2020,26 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0d00a7
 			public const int searchButtonSearchPhrase = 2131558567;
 			
+			// aapt resource value: 0x7f0d0107
+			public const int searchContainer = 2131558663;
+			
+			// aapt resource value: 0x7f0d0108
+			public const int searchDepartmentSuperCheckBox = 2131558664;
+			
 			// aapt resource value: 0x7f0d006c
 			public const int searchMaskPager = 2131558508;
 			
 			// aapt resource value: 0x7f0d00a5
 			public const int searchPhrase = 2131558565;
+			
+			// aapt resource value: 0x7f0d010b
+			public const int searchPhraseButton = 2131558667;
+			
+			// aapt resource value: 0x7f0d010c
+			public const int searchPhraseButtonClear = 2131558668;
+			
+			// aapt resource value: 0x7f0d010d
+			public const int searchPhraseTextView = 2131558669;
 			
 			// aapt resource value: 0x7f0d0073
 			public const int searchResultsTextView = 2131558515;
@@ -1507,6 +2055,12 @@ namespace job.Droid {
 			
 			// aapt resource value: 0x7f0d0079
 			public const int searchView = 2131558521;
+			
+			// aapt resource value: 0x7f0d010e
+			public const int searchViewContainer = 2131558670;
+			
+			// aapt resource value: 0x7f0d010f
+			public const int searchviewText = 2131558671;
 			
 			// aapt resource value: 0x7f0d003a
 			public const int separatorView = 2131558458;
@@ -1547,6 +2101,12 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0d005d
 			public const int statusNoJobs = 2131558493;
 			
+			// aapt resource value: 0x7f0d0113
+			public const int statusNoJobsTitle = 2131558675;
+			
+			// aapt resource value: 0x7f0d0114
+			public const int statusNoResult = 2131558676;
+			
 			// aapt resource value: 0x7f0d0042
 			public const int statusTextContainer = 2131558466;
 			
@@ -1583,11 +2143,20 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0d0004
 			public const int terrain = 2131558404;
 			
+			// aapt resource value: 0x7f0d0115
+			public const int testPushButton = 2131558677;
+			
+			// aapt resource value: 0x7f0d0116
+			public const int testtextview = 2131558678;
+			
 			// aapt resource value: 0x7f0d001e
 			public const int textBulletPoint = 2131558430;
 			
 			// aapt resource value: 0x7f0d0044
 			public const int textFindMore = 2131558468;
+			
+			// aapt resource value: 0x7f0d0117
+			public const int textInputClearButton = 2131558679;
 			
 			// aapt resource value: 0x7f0d000d
 			public const int textView1 = 2131558413;
@@ -1610,6 +2179,9 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0d0018
 			public const int textView4 = 2131558424;
 			
+			// aapt resource value: 0x7f0d0119
+			public const int textViewDepartmentSelectText = 2131558681;
+			
 			// aapt resource value: 0x7f0d001a
 			public const int textViewDeviceId = 2131558426;
 			
@@ -1619,11 +2191,17 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0d001b
 			public const int textViewPushId = 2131558427;
 			
+			// aapt resource value: 0x7f0d011a
+			public const int textViewSearchPhraseText = 2131558682;
+			
 			// aapt resource value: 0x7f0d0019
 			public const int textViewVersionCode = 2131558425;
 			
 			// aapt resource value: 0x7f0d0035
 			public const int title = 2131558453;
+			
+			// aapt resource value: 0x7f0d011c
+			public const int titleSecondLineView = 2131558684;
 			
 			// aapt resource value: 0x7f0d009f
 			public const int titleTextView = 2131558559;
@@ -1646,6 +2224,9 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0d00a2
 			public const int videoView = 2131558562;
 			
+			// aapt resource value: 0x7f0d011e
+			public const int viewMapViewExpand = 2131558686;
+			
 			static Id() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -1656,11 +2237,20 @@ namespace job.Droid {
 		
 		public class Integer {
 			
+			// aapt resource value: 0x7f080002
+			public const int favorites_max = 2131230722;
+			
 			// aapt resource value: 0x7f080000
 			public const int google_play_services_version = 2131230720;
 			
 			// aapt resource value: 0x7f080001
 			public const int jobs_limit = 2131230721;
+			
+			// aapt resource value: 0x7f080004
+			public const int maxJobsCounter = 2131230724;
+			
+			// aapt resource value: 0x7f080003
+			public const int max_jobs = 2131230723;
 			
 			static Integer() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1672,8 +2262,17 @@ namespace job.Droid {
 		
 		public class Layout {
 			
+			// aapt resource value: 0x7f030023
+			public const int AboutPage = 2130903075;
+			
 			// aapt resource value: 0x7f030000
 			public const int AboutView = 2130903040;
+			
+			// aapt resource value: 0x7f030024
+			public const int activity_jobs = 2130903076;
+			
+			// aapt resource value: 0x7f030025
+			public const int blank_detail_fragment_layout = 2130903077;
 			
 			// aapt resource value: 0x7f030001
 			public const int BulletPoint = 2130903041;
@@ -1690,6 +2289,18 @@ namespace job.Droid {
 			// aapt resource value: 0x7f030005
 			public const int DepartmentButtonLayout = 2130903045;
 			
+			// aapt resource value: 0x7f030026
+			public const int DepartmentSkillToggle = 2130903078;
+			
+			// aapt resource value: 0x7f030027
+			public const int DepartmentSubToggle = 2130903079;
+			
+			// aapt resource value: 0x7f030028
+			public const int DepartmentToggle = 2130903080;
+			
+			// aapt resource value: 0x7f030029
+			public const int detail_fragment_layout = 2130903081;
+			
 			// aapt resource value: 0x7f030006
 			public const int DropdownElement = 2130903046;
 			
@@ -1698,6 +2309,21 @@ namespace job.Droid {
 			
 			// aapt resource value: 0x7f030008
 			public const int ExampleTextView = 2130903048;
+			
+			// aapt resource value: 0x7f03002a
+			public const int FavoritesPage = 2130903082;
+			
+			// aapt resource value: 0x7f03002b
+			public const int Footer_search = 2130903083;
+			
+			// aapt resource value: 0x7f03002c
+			public const int fragment_generic = 2130903084;
+			
+			// aapt resource value: 0x7f03002d
+			public const int Header_search = 2130903085;
+			
+			// aapt resource value: 0x7f03002e
+			public const int job_details_contactbutton = 2130903086;
 			
 			// aapt resource value: 0x7f030009
 			public const int JobDetailContactButtonsLayout = 2130903049;
@@ -1717,6 +2343,9 @@ namespace job.Droid {
 			// aapt resource value: 0x7f03000e
 			public const int JobListHeaderLayout = 2130903054;
 			
+			// aapt resource value: 0x7f03002f
+			public const int JobListItem = 2130903087;
+			
 			// aapt resource value: 0x7f03000f
 			public const int JobListItemLayout = 2130903055;
 			
@@ -1731,6 +2360,15 @@ namespace job.Droid {
 			
 			// aapt resource value: 0x7f030013
 			public const int JobStatusView = 2130903059;
+			
+			// aapt resource value: 0x7f030030
+			public const int list_contact_titleonly = 2130903088;
+			
+			// aapt resource value: 0x7f030031
+			public const int list_contact_titleonly2 = 2130903089;
+			
+			// aapt resource value: 0x7f030032
+			public const int Main = 2130903090;
 			
 			// aapt resource value: 0x7f030014
 			public const int MainLayout = 2130903060;
@@ -1774,6 +2412,12 @@ namespace job.Droid {
 			// aapt resource value: 0x7f030021
 			public const int SearchTermLayout = 2130903073;
 			
+			// aapt resource value: 0x7f030033
+			public const int simple_dropdown_item_1line = 2130903091;
+			
+			// aapt resource value: 0x7f030034
+			public const int skill_content_screen = 2130903092;
+			
 			// aapt resource value: 0x7f030022
 			public const int SplashScreenLayout = 2130903074;
 			
@@ -1800,11 +2444,77 @@ namespace job.Droid {
 		
 		public class String {
 			
+			// aapt resource value: 0x7f0600e5
+			public const int AboutActivity = 2131099877;
+			
+			// aapt resource value: 0x7f0600f3
+			public const int AnalyticsActionButtonTap = 2131099891;
+			
+			// aapt resource value: 0x7f0600f4
+			public const int AnalyticsCategorySearch = 2131099892;
+			
+			// aapt resource value: 0x7f0600f5
+			public const int AnalyticsScreenSearch = 2131099893;
+			
+			// aapt resource value: 0x7f0600e6
+			public const int Analytics_Action_JobAddedFavorite_FromDetail = 2131099878;
+			
+			// aapt resource value: 0x7f0600e7
+			public const int Analytics_Action_JobRemovedFavorite_FromDetail = 2131099879;
+			
+			// aapt resource value: 0x7f0600e8
+			public const int Analytics_Action_JobShared_FromDetail = 2131099880;
+			
+			// aapt resource value: 0x7f0600e9
+			public const int Analytics_Action_MapsMenu_Selected = 2131099881;
+			
+			// aapt resource value: 0x7f0600ea
+			public const int Analytics_Action_MariasMenu_ApplyOnline_Selected = 2131099882;
+			
+			// aapt resource value: 0x7f0600eb
+			public const int Analytics_Action_MariasMenu_CallContact_Selected = 2131099883;
+			
+			// aapt resource value: 0x7f0600ec
+			public const int Analytics_Action_MariasMenu_MapsForContact_Selected = 2131099884;
+			
+			// aapt resource value: 0x7f0600ed
+			public const int Analytics_Action_MariasMenu_MessageContact_Selected = 2131099885;
+			
+			// aapt resource value: 0x7f0600ee
+			public const int Analytics_Action_PDFMenu_AddContact_Selected = 2131099886;
+			
+			// aapt resource value: 0x7f0600ef
+			public const int Analytics_Action_PDFMenu_Downloaded = 2131099887;
+			
+			// aapt resource value: 0x7f0600f0
+			public const int Analytics_Action_ViewJobOnDetail = 2131099888;
+			
+			// aapt resource value: 0x7f0600f1
+			public const int Analytics_Category_Jobdetail = 2131099889;
+			
+			// aapt resource value: 0x7f0600f2
+			public const int Analytics_Category_Jobfavorite = 2131099890;
+			
 			// aapt resource value: 0x7f060029
 			public const int ApplicationName = 2131099689;
 			
 			// aapt resource value: 0x7f060028
 			public const int Hello = 2131099688;
+			
+			// aapt resource value: 0x7f06010a
+			public const int Job_OfficeName = 2131099914;
+			
+			// aapt resource value: 0x7f06010b
+			public const int Job_PDF = 2131099915;
+			
+			// aapt resource value: 0x7f06010c
+			public const int JobsExampleDepartment = 2131099916;
+			
+			// aapt resource value: 0x7f06010e
+			public const int JobsExampleSkill = 2131099918;
+			
+			// aapt resource value: 0x7f060126
+			public const int RateGooglePlayLink = 2131099942;
 			
 			// aapt resource value: 0x7f060087
 			public const int ab_apply_online = 2131099783;
@@ -1872,11 +2582,17 @@ namespace job.Droid {
 			// aapt resource value: 0x7f06002a
 			public const int app = 2131099690;
 			
+			// aapt resource value: 0x7f0600f6
+			public const int app_name = 2131099894;
+			
 			// aapt resource value: 0x7f060035
 			public const int app_title = 2131099701;
 			
 			// aapt resource value: 0x7f060031
 			public const int application_url = 2131099697;
+			
+			// aapt resource value: 0x7f0600f7
+			public const int apply_online = 2131099895;
 			
 			// aapt resource value: 0x7f060001
 			public const int auth_google_play_services_client_facebook_display_name = 2131099649;
@@ -1886,6 +2602,9 @@ namespace job.Droid {
 			
 			// aapt resource value: 0x7f06007c
 			public const int buttons_ok = 2131099772;
+			
+			// aapt resource value: 0x7f0600f8
+			public const int cancel = 2131099896;
 			
 			// aapt resource value: 0x7f060004
 			public const int common_android_wear_notification_needs_update_text = 2131099652;
@@ -2025,6 +2744,18 @@ namespace job.Droid {
 			// aapt resource value: 0x7f06006d
 			public const int detail_title = 2131099757;
 			
+			// aapt resource value: 0x7f0600f9
+			public const int dialogCancel = 2131099897;
+			
+			// aapt resource value: 0x7f0600fa
+			public const int dialogDeleteSearchSettings = 2131099898;
+			
+			// aapt resource value: 0x7f0600fb
+			public const int dialogDeleteSearchSettingsHeader = 2131099899;
+			
+			// aapt resource value: 0x7f0600fc
+			public const int dialogDeleteYes = 2131099900;
+			
 			// aapt resource value: 0x7f06008a
 			public const int dv_apply_online = 2131099786;
 			
@@ -2048,6 +2779,36 @@ namespace job.Droid {
 			
 			// aapt resource value: 0x7f06006e
 			public const int empty = 2131099758;
+			
+			// aapt resource value: 0x7f0600fd
+			public const int factsheet_category = 2131099901;
+			
+			// aapt resource value: 0x7f0600fe
+			public const int factsheet_event_defav = 2131099902;
+			
+			// aapt resource value: 0x7f0600ff
+			public const int factsheet_event_fav = 2131099903;
+			
+			// aapt resource value: 0x7f060102
+			public const int favButtonNothingFavorite = 2131099906;
+			
+			// aapt resource value: 0x7f060103
+			public const int favButtonOneFavorite = 2131099907;
+			
+			// aapt resource value: 0x7f060104
+			public const int favButtonSeveralFavorites = 2131099908;
+			
+			// aapt resource value: 0x7f060100
+			public const int fav_detail = 2131099904;
+			
+			// aapt resource value: 0x7f060101
+			public const int fav_list = 2131099905;
+			
+			// aapt resource value: 0x7f060105
+			public const int favorites_cleared_message = 2131099909;
+			
+			// aapt resource value: 0x7f060106
+			public const int favorites_cleared_title = 2131099910;
 			
 			// aapt resource value: 0x7f0600d4
 			public const int favorites_content = 2131099860;
@@ -2091,6 +2852,9 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0600ab
 			public const int ga_action_download_pdf = 2131099819;
 			
+			// aapt resource value: 0x7f060107
+			public const int ga_action_newjobsClicked = 2131099911;
+			
 			// aapt resource value: 0x7f0600b1
 			public const int ga_action_notification_opened = 2131099825;
 			
@@ -2118,6 +2882,9 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0600a8
 			public const int ga_action_share = 2131099816;
 			
+			// aapt resource value: 0x7f060108
+			public const int ga_action_toggled = 2131099912;
+			
 			// aapt resource value: 0x7f0600a4
 			public const int ga_cat_deeplink = 2131099812;
 			
@@ -2132,6 +2899,9 @@ namespace job.Droid {
 			
 			// aapt resource value: 0x7f0600a0
 			public const int ga_cat_search = 2131099808;
+			
+			// aapt resource value: 0x7f060109
+			public const int ga_category_notifications = 2131099913;
 			
 			// aapt resource value: 0x7f06009e
 			public const int ga_page_favorite_detail = 2131099806;
@@ -2220,6 +2990,30 @@ namespace job.Droid {
 			// aapt resource value: 0x7f060030
 			public const int job_url = 2131099696;
 			
+			// aapt resource value: 0x7f06010d
+			public const int jobsExampleDepartment = 2131099917;
+			
+			// aapt resource value: 0x7f06010f
+			public const int loading = 2131099919;
+			
+			// aapt resource value: 0x7f060110
+			public const int locationPermissionDeniedHeader = 2131099920;
+			
+			// aapt resource value: 0x7f060111
+			public const int locationPermissionDeniedMessage = 2131099921;
+			
+			// aapt resource value: 0x7f060112
+			public const int mapSearchTextPlaceHolder = 2131099922;
+			
+			// aapt resource value: 0x7f060113
+			public const int mapSearchTextPlaceHolderGpsActivated = 2131099923;
+			
+			// aapt resource value: 0x7f060114
+			public const int mapViewCollapse = 2131099924;
+			
+			// aapt resource value: 0x7f060115
+			public const int mapViewExpand = 2131099925;
+			
 			// aapt resource value: 0x7f0600cb
 			public const int map_collapse = 2131099851;
 			
@@ -2235,8 +3029,35 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0600d1
 			public const int new_jobs_found_one = 2131099857;
 			
+			// aapt resource value: 0x7f060116
+			public const int no_connection = 2131099926;
+			
+			// aapt resource value: 0x7f060117
+			public const int no_jobs_found = 2131099927;
+			
 			// aapt resource value: 0x7f0600d2
 			public const int no_new_jobs_found = 2131099858;
+			
+			// aapt resource value: 0x7f06011a
+			public const int notificationLookOut = 2131099930;
+			
+			// aapt resource value: 0x7f06011b
+			public const int notificationNumberJobsText = 2131099931;
+			
+			// aapt resource value: 0x7f06011c
+			public const int notificationNumberNoJobsText = 2131099932;
+			
+			// aapt resource value: 0x7f06011d
+			public const int notificationNumberOneJobText = 2131099933;
+			
+			// aapt resource value: 0x7f06011e
+			public const int notificationStateTextActivated = 2131099934;
+			
+			// aapt resource value: 0x7f06011f
+			public const int notificationStateTextDeactivated = 2131099935;
+			
+			// aapt resource value: 0x7f060118
+			public const int notification_neue_stellenanzeigen = 2131099928;
 			
 			// aapt resource value: 0x7f060037
 			public const int notification_newjobs_message = 2131099703;
@@ -2246,6 +3067,9 @@ namespace job.Droid {
 			
 			// aapt resource value: 0x7f060038
 			public const int notification_stop_notification_message = 2131099704;
+			
+			// aapt resource value: 0x7f060119
+			public const int notification_verschicke_stellenangebote = 2131099929;
 			
 			// aapt resource value: 0x7f0600cf
 			public const int notifications_activated = 2131099855;
@@ -2259,8 +3083,14 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0600c7
 			public const int notifications_state_activated = 2131099847;
 			
+			// aapt resource value: 0x7f060120
+			public const int pdf_download_msg = 2131099936;
+			
 			// aapt resource value: 0x7f06002f
 			public const int pdf_download_url = 2131099695;
+			
+			// aapt resource value: 0x7f060121
+			public const int pdf_url = 2131099937;
 			
 			// aapt resource value: 0x7f0600ce
 			public const int permission_content = 2131099854;
@@ -2304,6 +3134,18 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0600e1
 			public const int pre_force_update_dialog_dismiss = 2131099873;
 			
+			// aapt resource value: 0x7f060122
+			public const int rateDialogNo = 2131099938;
+			
+			// aapt resource value: 0x7f060123
+			public const int rateDialogQuestion = 2131099939;
+			
+			// aapt resource value: 0x7f060124
+			public const int rateDialogTitle = 2131099940;
+			
+			// aapt resource value: 0x7f060125
+			public const int rateDialogYes = 2131099941;
+			
 			// aapt resource value: 0x7f0600db
 			public const int rating_dialog_content = 2131099867;
 			
@@ -2336,6 +3178,9 @@ namespace job.Droid {
 			
 			// aapt resource value: 0x7f0600c8
 			public const int search_cancel = 2131099848;
+			
+			// aapt resource value: 0x7f060127
+			public const int search_mask_title = 2131099943;
 			
 			// aapt resource value: 0x7f0600c2
 			public const int search_result_text = 2131099842;
@@ -2478,6 +3323,9 @@ namespace job.Droid {
 			// aapt resource value: 0x7f0600c9
 			public const int subtitle_department = 2131099849;
 			
+			// aapt resource value: 0x7f060128
+			public const int ticker = 2131099944;
+			
 			// aapt resource value: 0x7f060078
 			public const int toast_added_profile = 2131099768;
 			
@@ -2496,6 +3344,12 @@ namespace job.Droid {
 		}
 		
 		public class Style {
+			
+			// aapt resource value: 0x7f090013
+			public const int BodyOne = 2131296275;
+			
+			// aapt resource value: 0x7f090014
+			public const int Contactitem_Callable_Style = 2131296276;
 			
 			// aapt resource value: 0x7f090012
 			public const int DropDownListViewStyle = 2131296274;
