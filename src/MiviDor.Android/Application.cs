@@ -16,6 +16,13 @@ namespace job.Droid
 			: base(javaReference, transfer)
 		{ }
 
+		public override void OnCreate()
+		{
+			base.OnCreate();
+			AppConfiguration.Instance.Init(DeviceType.Android, AppName);
+			UIHelper.Init(this);
+		}
+
 		public AppName AppName
 		{
 			get

@@ -21,7 +21,7 @@ namespace job.Droid
 		public static View DepartmentButtonOfType(string title, List<int> identifiers, LayoutInflater inflater, AppName app, bool isTablet)
 		{
 			var button = inflater.Inflate(Resource.Layout.DepartmentToggle, null);
-			var buttonContainer = button.FindViewById<LinearLayout>(Resource.Id.buttonContainer);
+			var buttonContainer = button.FindViewById<LinearLayout>(Resource.Id.department_subviews_container);
 			var titleView = button.FindViewById<TextView>(Resource.Id.departmentButtonLabel);
 			titleView.Text = title;
 			var checkBoxView = button.FindViewById<CheckBox>(Resource.Id.departmentCheckbox);
@@ -123,7 +123,7 @@ namespace job.Droid
 		static int ResourceIdForIdentifier(AppName app, int identifier)
 		{
 			int drawableResource = 0;
-			if (app == AppName.zentevel)
+			if (app == AppName.ixrovex)
 			{
 				switch (identifier)
 				{

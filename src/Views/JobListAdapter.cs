@@ -146,7 +146,7 @@ namespace job.Droid.UI
 			JobManager.NotificationRequestCompleted -= OnNotificationRequestCompleted;
 
 			// Load all new Jobs from notification
-			if (notificationArgs.status == NotificationEventArgs.Status.Succeeded) {
+			if (notificationArgs.status == CysaDex.Core.Services.APIJobServiceResultStatus.OK) {
 				this.notJobs = notificationArgs.results;
 				this.jobOverviewText.Visibility = ViewStates.Gone;
 

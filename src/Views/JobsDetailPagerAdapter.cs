@@ -10,7 +10,6 @@ using CysaDex.Core.Database;
 using Android.Support.V13.App;
 using Java.Lang;
 using Android.App;
-using System.Diagnostics;
 using Android.Widget;
 
 namespace job.Droid.UI
@@ -91,7 +90,7 @@ namespace job.Droid.UI
             JobsDetailFragment.StatusMessage message = JobsDetailFragment.StatusMessage.NoMessage;
             if (jobs.Count > 0 && position < jobs.Count)
             {
-                type = Type == AdapterType.Jobs ? JobsDetailFragment.FragmentType.Job : JobsDetailFragment.FragmentType.Favorite;
+                type = Type == AdapterType.Jobs ? JobsDetailFragment.FragmentType.Jobs : JobsDetailFragment.FragmentType.Favorites;
             }
             else if (Type == AdapterType.Favorites) {
                 message = JobsDetailFragment.StatusMessage.NoFavorites;

@@ -497,7 +497,7 @@ namespace job.Droid.UI
             }
         }
 
-		public override void OnConfigurationChanged(Configuration newConfig)
+		public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
 		{
 			base.OnConfigurationChanged(newConfig);
 		}
@@ -1428,7 +1428,7 @@ namespace job.Droid.UI
 				++index;
 			}
 
-			if(this.app == AppName.isk)
+			if(this.app == AppName.ixrovex)
 			{
 				this.handleSubDepartmentButtonClicked(this.distributionCheckBox, vertriebCounter, false);
 			}
@@ -1671,7 +1671,7 @@ namespace job.Droid.UI
 		{
 			NotificationNumberEventArgs eventArgs = (NotificationNumberEventArgs)args;
 			ManagerProvider.JobManager().NotificationNumberRequestCompleted -= NotificationNumberRequestCompleted;
-			if (eventArgs.status == Status.success)
+			if (eventArgs.status == CysaDex.Core.Services.APIJobServiceResultStatus.OK)
 			{
 				notifcationNumber = eventArgs.results.Count;
 				setCurrentAmountOfNewJobs(notifcationNumber);
@@ -1809,7 +1809,7 @@ namespace job.Droid.UI
 				}
 			}
 
-			if (this.app == AppName.isk)
+			if (this.app == AppName.ixrovex)
 			{
 				handleSubDepartmentButtonClicked(this.distributionCheckBox, vertriebCounter, false);
 			}

@@ -500,7 +500,7 @@ namespace job.Droid.UI
         public void ShowJobsCollectionText()
         {
             int fragmentId = mainActivity.GetCurrentFragmentID();
-            string appName = ((BaseApplication)Activity.ApplicationContext).AppName;
+            string appName = ((BaseApplication)Activity.ApplicationContext).AppName.ToString();
             bool specialJobPortalsExampleView = true;
 
             if ((exampleTextView != null) && (specialJobPortalsExampleView))

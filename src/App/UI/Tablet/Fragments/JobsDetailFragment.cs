@@ -59,7 +59,7 @@ namespace job.Droid.UI
 		{
 			base.OnCreate (savedInstanceState);
 
-			isTablet = this.Resources.GetBoolean (Resource.Boolean.IsTablet);
+			isTablet = this.Resources.GetBoolean (Resource.Boolean.isTablet);
 
 			number = Arguments != null ? Arguments.GetInt("num") : 1;
 			Type = (FragmentType) (Arguments != null ? Arguments.GetInt("type") : 3);
