@@ -30,7 +30,15 @@ namespace Android.Gms.Maps
 				ViewCreated();
 		}
 
-		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => new FrameLayout(inflater.Context);
+		// The map's own my-location button has the id 2
+		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+		{
+			var root = new FrameLayout(inflater.Context);
+			var myLocation = new ImageButton(inflater.Context, null) { Id = 2 };
+			myLocation.Click += (s, e) => Map.ClickMyLocationButton();
+			root.AddView(myLocation);
+			return root;
+		}
 
 		internal override void ViewCreated()
 		{
@@ -114,6 +122,13 @@ namespace Android.Gms.Maps
 		public CameraPosition CameraPosition { get; private set; } = new CameraPosition(new LatLng(0, 0), 2, 0, 0);
 		public Projection Projection => new Projection(this);
 		public event EventHandler<CameraChangeEventArgs> CameraChange;
+		public event EventHandler<MyLocationButtonClickEventArgs> MyLocationButtonClick;
+
+		internal void ClickMyLocationButton()
+		{
+			if (MyLocationEnabled)
+				MyLocationButtonClick?.Invoke(this, new MyLocationButtonClickEventArgs());
+		}
 
 		public void MoveCamera(CameraUpdate update)
 		{
@@ -128,6 +143,11 @@ namespace Android.Gms.Maps
 		{
 			CameraPosition = position;
 			CameraChange?.Invoke(this, new CameraChangeEventArgs(position));
+		}
+
+		public class MyLocationButtonClickEventArgs : EventArgs
+		{
+			public bool Handled { get; set; }
 		}
 
 		public class CameraChangeEventArgs : EventArgs

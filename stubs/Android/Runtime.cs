@@ -312,7 +312,7 @@ namespace Android.Runtime
 		// Driving the phone, by the id names of views on the screen
 		public View FindView(string idName) => Find(idName, true) ?? Find(idName, false);
 
-		// "name" is the first view with that id, "name[n]" the n-th (from 0)
+		// "name" is the first view with that id, "name[n]" the n-th (from 0); a number is the id itself
 		View Find(string idName, bool shownOnly)
 		{
 			var root = TopActivity?.Decor;
@@ -322,7 +322,7 @@ namespace Android.Runtime
 				index = int.Parse(idName.Substring(open + 1).TrimEnd(']'));
 				idName = idName.Substring(0, open);
 			}
-			if (root == null || !Resources.TryId(idName, out var id))
+			if (root == null || !int.TryParse(idName, out var id) && !Resources.TryId(idName, out id))
 				return null;
 			IEnumerable<View> Walk(View v)
 			{

@@ -532,6 +532,7 @@ namespace job.Droid.UI
 			overrideHint = true;
 			this.UpdateMapLocationFromSettings();
 			this.map.CameraChange += CameraChanged;
+			this.map.MyLocationButtonClick += async (sender, e) => await this.GetLocation();
 			this.map.UiSettings.ZoomControlsEnabled = false;
 
 			this.map.MoveCamera(CameraUpdateFactory.NewCameraPosition(DefaultCameraPosition()));
