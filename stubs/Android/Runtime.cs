@@ -395,7 +395,7 @@ namespace Android.Runtime
 
 		public void DeliverPush(int count, params string[] titles)
 		{
-			var push = new Intent(Receive).PutExtra("count", count.ToString()).PutExtra("jobs", JsonSerializer.Serialize(titles));
+			var push = new Intent(Receive).PutExtra("count", count.ToString()).PutExtra("jobs", JsonSerializer.Serialize(titles, new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
 			Enqueue(() => Broadcast(push), 0, null);
 			Pump();
 		}

@@ -1,4 +1,5 @@
 using System.Linq;
+using Android.Content;
 using Xunit;
 
 namespace AppTests
@@ -18,6 +19,49 @@ namespace AppTests
             Assert.Equal(1, phone.Requests("GET /status"));
             Assert.StartsWith("stub-registration-", host.Prefs("gcm_prefs").GetString("key_registration_id", ""));
             phone.Until(() => phone.Text("ProgressAndNumJobsText") == "30 Jobs ansehen");
+        }
+
+        [Fact]
+        public void StartedFromANotificationItOpensTheNewJobs()
+        {
+            using var phone = new Phone();
+            phone.Start().Kill();   // a first start subscribes the phone for pushes
+
+            var host = phone.Start(new Intent(Intent.ActionMain).PutExtra("notification", true).PutExtra("notitification_amount", 12));
+            phone.Until(() => phone.Top == "JobsActivity" && phone.Text("idJobsDetailNavTitle") == "Job 1 von 12");
+            Assert.Contains("event Benachrichtigung/Benachrichtigung geöffnet/12", host.AnalyticsHits);
+        }
+
+        [Fact]
+        public void ARestartOpensTheLastScreen()
+        {
+            using var phone = new Phone();
+            var host = phone.Start();
+            phone.Until(() => phone.Text("ProgressAndNumJobsText") == "30 Jobs ansehen");
+            host.Tap("JobsButtonLayout");
+            phone.Until(() => phone.Top == "JobsActivity");
+            host.Kill();
+
+            phone.Start();
+            phone.Until(() => phone.Top == "JobsActivity" && phone.Text("idJobsDetailNavTitle") == "Job 1 von 30");
+        }
+
+        [Fact]
+        public void WithTheApiGoneItOnlyAsksForAnUpdateFromTheStore()
+        {
+            using var phone = new Phone();
+            phone.Server.ApiGone = true;
+            var host = phone.Start();
+            phone.Until(() => host.Dialogs.Count > 0);
+
+            Assert.Equal("SplashScreenActivity", phone.Top);
+            Assert.Equal("Update erforderlich", host.Dialogs.Single().Title);
+            Assert.Equal(0, phone.Requests("GET /search"));
+            host.PressDialogButton(-1);
+            var intent = host.ExternalIntents.Single();
+            Assert.Equal(Intent.ActionView, intent.Action);
+            Assert.Equal("market://details?id=com.cysadex.mividor", intent.Data.ToString());
+            Assert.Equal("SplashScreenActivity", phone.Top);
         }
     }
 }
