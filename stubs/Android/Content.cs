@@ -167,7 +167,7 @@ namespace Android.Content
 		public ICollection<string> GetStringSet(string key, ICollection<string> defValues)
 		{
 			var set = Get<List<string>>(key, null);
-			return set == null ? defValues : new List<string>(set);
+			return set == null ? defValues : new HashSet<string>(set);
 		}
 		public ISharedPreferencesEditor Edit() => new Editor(this);
 

@@ -146,6 +146,7 @@ namespace Android.Graphics.Drawables
 	public class Drawable : Java.Lang.Object
 	{
 		internal string Name;
+		public override string ToString() => Name;
 	}
 }
 

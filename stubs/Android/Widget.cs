@@ -118,7 +118,8 @@ namespace Android.Widget
 	{
 		public CompoundButton(Context context, IAttributeSet attrs) : base(context, attrs) { Checked = (attrs as AttributeSet)?["checked"] == "true"; }
 		public bool Checked { get; set; }
-		public void SetButtonDrawable(Drawable d) { }
+		public Drawable ButtonDrawable { get; private set; }
+		public void SetButtonDrawable(Drawable d) { ButtonDrawable = d; }
 
 		public override bool PerformClick()
 		{

@@ -375,11 +375,13 @@ namespace job.Droid.UI
 					if (this.map != null)
 					{
 						this.overrideHint = false;
+						this.dismissNextChange = true;
 						this.map.MoveCamera(CameraUpdateFactory.NewCameraPosition(DefaultCameraPosition()));
 						this.PlaceTextView.Text = "";
 						this.PlaceTextView.SetHint(Resource.String.mapSearchTextPlaceHolder);
 						this.overrideHint = false;
 					}
+					this.NotifySettingsChanged();
 				})
 			.SetNegativeButton(Resource.String.dialogCancel, (object sender, DialogClickEventArgs args) => { })
 			.SetTitle(Resource.String.dialogDeleteSearchSettingsHeader);
@@ -884,7 +886,7 @@ namespace job.Droid.UI
 				locationPrefs.Add(location);
 				if (locationPrefs.Count == 6)
 				{
-					string lastEntry = locationPrefs.ElementAt(5);
+					string lastEntry = locationPrefs.ElementAt(0);
 					locationPrefs.Remove(lastEntry);
 				}
 				ISharedPreferencesEditor editor = prefs.Edit();
@@ -1300,7 +1302,7 @@ namespace job.Droid.UI
 				searchPrefs.Add(searchString);
 				if (searchPrefs.Count == 6)
 				{
-					string lastEntry = searchPrefs.ElementAt(5);
+					string lastEntry = searchPrefs.ElementAt(0);
 					searchPrefs.Remove(lastEntry);
 				}
 				ISharedPreferencesEditor editor = prefs.Edit();
