@@ -80,6 +80,8 @@ namespace AppTests
 
         public void Dispose()
         {
+            // The app's timers (settings saved and jobs reloaded a second after a change) still reach this server
+            System.Threading.Thread.Sleep(1100);
             Host?.Kill();
             Server.Stop();
         }

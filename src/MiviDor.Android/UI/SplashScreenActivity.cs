@@ -19,9 +19,11 @@ namespace job.Droid.UI
 			editor.PutInt("app_opened_counter", prefs.GetInt("app_opened_counter", 0) + 1);
 			editor.Commit();
 
+			// The helper gives the job API service the brand, device id and platform every request carries, also with notifications off
+			var gcmHelper = GCMHelper.GetInstance(ApplicationContext);
 			if (Settings.Instance(ApplicationContext).RemoteNoficationsEnabled())
 			{
-				GCMHelper.GetInstance(ApplicationContext).RegisterForGCM(this);
+				gcmHelper.RegisterForGCM(this);
 			}
 
 			ServiceProvider.APIValidationService().ValidateAPI(status => RunOnUiThread(() =>

@@ -97,7 +97,7 @@ namespace CysaDex.Core.BusinessLogic
 
     public void LoadMoreJobs()
     {
-            if (ApiService.Working == true)
+            if (ApiService.Working == true || IsCurrentlyLoading)
             {
                 return;
             }

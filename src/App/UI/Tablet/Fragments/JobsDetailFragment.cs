@@ -306,7 +306,7 @@ namespace job.Droid.UI
 		}
 
 		void UpdateFavoriteButton(){
-			if (Job != null) {
+			if (Job != null && FavoritesButton != null) {
 				FavoritesButton.SetImageResource (Job.IsFavorited ? Resource.Drawable.ico_heartfull_grey_44 : Resource.Drawable.ico_heartfull_blank_44);
 			}
 			try{

@@ -1,0 +1,72 @@
+using Android.Widget;
+using Xunit;
+
+namespace AppTests
+{
+    // J11: favourites; their validation against /deleted
+    public class FavoritesTests
+    {
+        // Taps "Jobs ansehen" and waits until the list holds its header, the 30 jobs and its footer, and no page is loading
+        static void OpenResults(Phone phone)
+        {
+            phone.Until(() => phone.Text("ProgressAndNumJobsText") == "30 Jobs ansehen");
+            phone.Host.Tap("JobsButtonLayout");
+            var list = (ListView)phone.Host.FindView("jobslist");
+            phone.Until(() => list.ChildCount == 32 && !phone.Shown("joblist_loading_list"));
+        }
+
+        [Fact]
+        public void StarsFromListAndDetailAreListedNewestFirstAndOpenInThePager()
+        {
+            using var phone = new Phone();
+            var host = phone.Start();
+            OpenResults(phone);
+            host.Tap("jobs_favorite_imageButton[1]"); // job 1002, from the list
+            host.PickItem("jobslist", 3);              // job 1003, from its detail
+            host.Tap("FavoritesButton");
+            Assert.Equal("2", phone.Text("idJobsDetailFavoritesNoOfJobs"));
+
+            host.Tap("idJobsDetailFavoritesButton");
+            phone.Until(() => phone.Top == "FavoritesActivity" && phone.Requests("GET /deleted?c=mividor&ids=[1003,1002]") == 1);
+            Assert.Equal("Lieblingsjob 1 von 2", phone.Text("titleView"));
+            Assert.StartsWith("Softwareentwickler Embedded Systems", phone.Text("job_title_textview[0]"));
+            Assert.StartsWith("Vertriebsmitarbeiter", phone.Text("job_title_textview[1]"));
+            Assert.Empty(host.Dialogs);
+
+            host.PickItem("resultsListView", 1);
+            Assert.True(phone.Shown("resultsPager"));
+            Assert.Equal("Lieblingsjob 2 von 2", phone.Text("titleView"));
+            Assert.StartsWith("Vertriebsmitarbeiter", phone.Text("TitleView"));
+            host.Back();
+            Assert.False(phone.Shown("resultsPager"));
+            Assert.True(phone.Shown("resultsListContainer"));
+            host.Back();
+            phone.Until(() => phone.Top == "JobsActivity");
+        }
+
+        [Fact]
+        public void AFavouriteTheServerNoLongerHoldsIsDroppedWithADialog()
+        {
+            using var phone = new Phone();
+            var host = phone.Start();
+            OpenResults(phone);
+            host.Tap("jobs_favorite_imageButton[1]"); // job 1002
+            host.Tap("jobs_favorite_imageButton[2]"); // job 1003
+            host.Back();
+            phone.Until(() => phone.Top == "MainActivity" && phone.Text("favButton") == "2 Lieblingsjobs");
+            phone.Server.RemoveJob(1002);
+
+            host.Tap("favButton");
+            phone.Until(() => host.Dialogs.Count == 1 && phone.Text("titleView") == "Lieblingsjob 1 von 1");
+            Assert.Equal("Lieblingsjobs aktualisiert", host.Dialogs[0].Title);
+            Assert.Equal("Einige Lieblingsjobs sind nicht mehr verfügbar und wurden entfernt.", host.Dialogs[0].Message);
+            Assert.StartsWith("Softwareentwickler Embedded Systems", phone.Text("job_title_textview[0]"));
+            host.PressDialogButton(-1);
+
+            host.Tap("jobs_favorite_imageButton[0]"); // the last one unstarred in the favourites list
+            phone.Until(() => phone.Text("titleView") == "Noch keine Lieblingsjobs");
+            Assert.True(phone.Shown("statusNoResult"));
+            Assert.False(phone.Shown("resultsListContainer"));
+        }
+    }
+}
