@@ -1,4 +1,3 @@
-using Android.Widget;
 using Xunit;
 
 namespace AppTests
@@ -6,21 +5,12 @@ namespace AppTests
     // J11: favourites; their validation against /deleted
     public class FavoritesTests
     {
-        // Taps "Jobs ansehen" and waits until the list holds its header, the 30 jobs and its footer, and no page is loading
-        static void OpenResults(Phone phone)
-        {
-            phone.Until(() => phone.Text("ProgressAndNumJobsText") == "30 Jobs ansehen");
-            phone.Host.Tap("JobsButtonLayout");
-            var list = (ListView)phone.Host.FindView("jobslist");
-            phone.Until(() => list.ChildCount == 32 && !phone.Shown("joblist_loading_list"));
-        }
-
         [Fact]
         public void StarsFromListAndDetailAreListedNewestFirstAndOpenInThePager()
         {
             using var phone = new Phone();
             var host = phone.Start();
-            OpenResults(phone);
+            phone.OpenResults();
             host.Tap("jobs_favorite_imageButton[1]"); // job 1002, from the list
             host.PickItem("jobslist", 3);              // job 1003, from its detail
             host.Tap("FavoritesButton");
@@ -49,7 +39,7 @@ namespace AppTests
         {
             using var phone = new Phone();
             var host = phone.Start();
-            OpenResults(phone);
+            phone.OpenResults();
             host.Tap("jobs_favorite_imageButton[1]"); // job 1002
             host.Tap("jobs_favorite_imageButton[2]"); // job 1003
             host.Back();

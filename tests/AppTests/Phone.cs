@@ -66,6 +66,24 @@ namespace AppTests
             }
         }
 
+        // Taps "Jobs ansehen" once the mask has counted the jobs, and waits until the list holds its header, the jobs
+        // and its footer, and no page is loading
+        public void OpenResults(int jobs = 30)
+        {
+            Until(() => Text("ProgressAndNumJobsText") == jobs + " Jobs ansehen");
+            Host.Tap("JobsButtonLayout");
+            var list = (ListView)Host.FindView("jobslist");
+            Until(() => list.ChildCount == jobs + 2 && !Shown("joblist_loading_list"));
+        }
+
+        // An unread job's title is set in the medium font, a visited one's in the regular font (the stand-in keeps the typeface internal)
+        public bool Unread(int row)
+        {
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var typeface = typeof(TextView).GetField("Typeface", flags).GetValue(Host.FindView($"job_title_textview[{row}]"));
+            return ((string)typeface.GetType().GetField("Path", flags).GetValue(typeface)).EndsWith("Medium.ttf");
+        }
+
         public int Requests(string prefix)
         {
             lock (Server.Requests)

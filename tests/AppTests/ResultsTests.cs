@@ -3,7 +3,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
-using Android.Runtime;
 using Android.Widget;
 using Xunit;
 
@@ -12,15 +11,6 @@ namespace AppTests
     // J9: job results ("Jobs ansehen"), J10: job detail; the paging up to the total, the server error and retry, the visited state
     public class ResultsTests
     {
-        // Taps "Jobs ansehen" and waits until the list holds its header, the jobs and its footer, and no page is loading
-        static void OpenResults(Phone phone, int jobs)
-        {
-            phone.Until(() => phone.Text("ProgressAndNumJobsText").EndsWith("Jobs ansehen"));
-            phone.Host.Tap("JobsButtonLayout");
-            var list = (ListView)phone.Host.FindView("jobslist");
-            phone.Until(() => list.ChildCount == jobs + 2 && !phone.Shown("joblist_loading_list"));
-        }
-
         // The view and all its parents are visible
         static bool OnScreen(Phone phone, string id)
         {
@@ -46,7 +36,7 @@ namespace AppTests
             int before;
             lock (phone.Server.Requests)
                 before = phone.Server.Requests.Count;
-            OpenResults(phone, 30);
+            phone.OpenResults();
 
             Assert.Equal("Job 1 von 30", phone.Text("idJobsDetailNavTitle"));
             Assert.StartsWith("Entwicklungsingenieur Elektronik", phone.Text("job_title_textview[0]"));
@@ -123,7 +113,7 @@ namespace AppTests
         {
             using var phone = new Phone();
             var host = phone.Start();
-            OpenResults(phone, 30);
+            phone.OpenResults();
             host.PickItem("jobslist", 1);
 
             var title = phone.Text("TitleView");
@@ -159,23 +149,14 @@ namespace AppTests
         {
             using var phone = new Phone();
             var host = phone.Start();
-            OpenResults(phone, 30);
-            Assert.True(Unread(host, 1));
+            phone.OpenResults();
+            Assert.True(phone.Unread(1));
 
             host.PickItem("jobslist", 2);
             host.Swipe("jobslist_pager", 2);
             Assert.Equal("Job 3 von 30", phone.Text("idJobsDetailNavTitle"));
             host.Back();
-            Assert.Equal(new[] { true, false, false, true }, Enumerable.Range(0, 4).Select(n => Unread(host, n)));
-        }
-
-        // An unread job's title is set in the medium font, a visited one's in the regular font (the stand-in keeps the typeface internal)
-        static bool Unread(AndroidHost host, int row)
-        {
-            var field = typeof(TextView).GetField("Typeface", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            var typeface = field.GetValue(host.FindView($"job_title_textview[{row}]"));
-            var path = (string)typeface.GetType().GetField("Path", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(typeface);
-            return path.EndsWith("Medium.ttf");
+            Assert.Equal(new[] { true, false, false, true }, Enumerable.Range(0, 4).Select(n => phone.Unread(n)));
         }
     }
 }

@@ -2,7 +2,6 @@ using System.IO;
 using System.Json;
 using System.Linq;
 using System.Text.Json;
-using Android.Widget;
 using Xunit;
 
 namespace AppTests
@@ -10,29 +9,12 @@ namespace AppTests
     // J14: keeping state over a restart of the app; saved settings of an older API version migrated
     public class StateTests
     {
-        // Taps "Jobs ansehen" once the mask has counted the jobs, and waits until the list holds them all and no page is loading
-        static void OpenResults(Phone phone, int jobs)
-        {
-            phone.Until(() => phone.Text("ProgressAndNumJobsText") == jobs + " Jobs ansehen");
-            phone.Host.Tap("JobsButtonLayout");
-            var list = (ListView)phone.Host.FindView("jobslist");
-            phone.Until(() => list.ChildCount == jobs + 2 && !phone.Shown("joblist_loading_list"));
-        }
-
-        // An unread job's title is set in the medium font, a visited one's in the regular font (the stand-in keeps the typeface internal)
-        static bool Unread(Phone phone, int row)
-        {
-            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-            var typeface = typeof(TextView).GetField("Typeface", flags).GetValue(phone.Host.FindView($"job_title_textview[{row}]"));
-            return ((string)typeface.GetType().GetField("Path", flags).GetValue(typeface)).EndsWith("Medium.ttf");
-        }
-
         [Fact]
         public void SettingsFavouritesAndVisitedJobsAreKeptOverARestart()
         {
             using var phone = new Phone();
             var host = phone.Start();
-            OpenResults(phone, 30);
+            phone.OpenResults();
             host.Tap("jobs_favorite_imageButton[2]"); // jobs 1003 and 1002
             host.Tap("jobs_favorite_imageButton[1]");
             host.PickItem("jobslist", 1);              // job 1001 visited
@@ -48,8 +30,8 @@ namespace AppTests
             Assert.False(phone.Checked("departmentCheckbox[0]"));
             Assert.False(phone.Checked("notificationActivatedCheckBox"));
             Assert.Equal("2 Lieblingsjobs", phone.Text("favButton"));
-            OpenResults(phone, 23);
-            Assert.Equal(new[] { false, true }, new[] { 0, 1 }.Select(row => Unread(phone, row)));
+            phone.OpenResults(23);
+            Assert.Equal(new[] { false, true }, new[] { 0, 1 }.Select(row => phone.Unread(row)));
             // No push registration; each search still carries the brand, the device and the platform
             lock (phone.Server.Requests)
                 Assert.All(phone.Server.Requests.Skip(before),
