@@ -18,13 +18,9 @@ namespace Android.App
 	{
 		public string Label { get; set; }
 		public string Name { get; set; }
-		public string Theme { get; set; }
-		public string Icon { get; set; }
 		public bool MainLauncher { get; set; }
-		public bool NoHistory { get; set; }
 		public ConfigChanges ConfigurationChanges { get; set; }
 		public SoftInput WindowSoftInputMode { get; set; }
-		public ScreenOrientation ScreenOrientation { get; set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
@@ -32,8 +28,6 @@ namespace Android.App
 	{
 		public bool Debuggable { get; set; }
 		public string Label { get; set; }
-		public string Icon { get; set; }
-		public string Theme { get; set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
@@ -394,7 +388,6 @@ namespace Android.App
 	{
 		public string ContentTitle { get; internal set; }
 		public string ContentText { get; internal set; }
-		public string TickerText { get; internal set; }
 		public int Number { get; internal set; }
 		public bool AutoCancel { get; internal set; }
 		public PendingIntent ContentIntent { get; internal set; }

@@ -54,7 +54,6 @@ namespace Android.Content
 		public const string ActionChooser = "android.intent.action.CHOOSER";
 		public const string ExtraText = "android.intent.extra.TEXT";
 		public const string ExtraSubject = "android.intent.extra.SUBJECT";
-		public const string ExtraEmail = "android.intent.extra.EMAIL";
 		public const string ExtraIntent = "android.intent.extra.INTENT";
 		public const string ExtraTitle = "android.intent.extra.TITLE";
 
@@ -74,7 +73,6 @@ namespace Android.Content
 		public Intent SetClass(Context packageContext, System.Type type) { Component = type; return this; }
 		public Intent SetPackage(string packageName) { Package = packageName; return this; }
 		public Intent SetType(string type) { Type = type; return this; }
-		public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
 		Intent Put(string name, object value) { Extras.Values[name] = value; return this; }
 		public Intent PutExtra(string name, string value) => Put(name, value);
 		public Intent PutExtra(string name, string[] value) => Put(name, value);
@@ -211,8 +209,7 @@ namespace Android.Content
 namespace Android.Content.PM
 {
 	public enum Permission { Granted = 0, Denied = -1 }
-	[Flags] public enum ConfigChanges { KeyboardHidden = 32, Orientation = 128, ScreenSize = 1024 }
-	public enum ScreenOrientation { Portrait = 1 }
+	[Flags] public enum ConfigChanges { ScreenSize = 1024 }
 	[Flags] public enum PackageInfoFlags { }
 
 	public class PackageInfo : Java.Lang.Object
@@ -264,7 +261,6 @@ namespace Android.Content.Res
 	public class Configuration : Java.Lang.Object
 	{
 		public int ScreenHeightDp => (int)(AndroidHost.ScreenHeight / AndroidHost.Density);
-		public int ScreenWidthDp => (int)(AndroidHost.ScreenWidth / AndroidHost.Density);
 	}
 
 	public class AssetManager : Java.Lang.Object

@@ -145,10 +145,7 @@ namespace Android.Gms.Maps
 			CameraChange?.Invoke(this, new CameraChangeEventArgs(position));
 		}
 
-		public class MyLocationButtonClickEventArgs : EventArgs
-		{
-			public bool Handled { get; set; }
-		}
+		public class MyLocationButtonClickEventArgs : EventArgs { }
 
 		public class CameraChangeEventArgs : EventArgs
 		{
@@ -176,11 +173,9 @@ namespace Android.Gms.Maps.Model
 
 	public sealed class CameraPosition : Java.Lang.Object
 	{
-		public CameraPosition(LatLng target, float zoom, float tilt, float bearing) { Target = target; Zoom = zoom; Tilt = tilt; Bearing = bearing; }
+		public CameraPosition(LatLng target, float zoom, float tilt, float bearing) { Target = target; Zoom = zoom; }
 		public LatLng Target { get; }
 		public float Zoom { get; }
-		public float Tilt { get; }
-		public float Bearing { get; }
 	}
 
 	public sealed class VisibleRegion : Java.Lang.Object

@@ -185,8 +185,6 @@ namespace Android.Util
 	public class DisplayMetrics : Java.Lang.Object
 	{
 		public float Density => AndroidHost.Density;
-		public int WidthPixels => AndroidHost.ScreenWidth;
-		public int HeightPixels => AndroidHost.ScreenHeight;
 	}
 
 	// logcat is the standard error here

@@ -267,11 +267,7 @@ namespace Android.Runtime
 			activity.MoveTo(1);
 			if (!activity.IsFinishing)
 				activity.MoveTo(3);
-			if (below == null)
-				return;
-			below.MoveTo(1);
-			if (below.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true)
-				below.Finish();
+			below?.MoveTo(1);
 		}
 
 		internal void FinishActivity(Activity activity)

@@ -92,9 +92,9 @@ namespace Android.Support.V4.View
 			if (populated)
 				Populate();
 			if (changed)
-				PageSelected?.Invoke(this, new PageSelectedEventArgs(current));
+				PageSelected?.Invoke(this, new PageSelectedEventArgs());
 			if (populated)
-				PageScrolled?.Invoke(this, new PageScrolledEventArgs(current, 0, 0));
+				PageScrolled?.Invoke(this, new PageScrolledEventArgs());
 		}
 
 		// The phone's swipe: to another page, or a drag that comes back to the same one
@@ -105,7 +105,7 @@ namespace Android.Support.V4.View
 			else
 			{
 				Transform();
-				PageScrolled?.Invoke(this, new PageScrolledEventArgs(current, 0, 0));
+				PageScrolled?.Invoke(this, new PageScrolledEventArgs());
 			}
 		}
 
@@ -127,7 +127,7 @@ namespace Android.Support.V4.View
 			current = item;
 			Populate();
 			if (changed)
-				PageSelected?.Invoke(this, new PageSelectedEventArgs(current));
+				PageSelected?.Invoke(this, new PageSelectedEventArgs());
 		}
 
 		void Populate()
@@ -169,23 +169,12 @@ namespace Android.Support.V4.View
 			base.LayoutPass();
 		}
 
-		public class PageSelectedEventArgs : EventArgs
-		{
-			public PageSelectedEventArgs(int position) { Position = position; }
-			public int Position { get; }
-		}
+		public class PageSelectedEventArgs : EventArgs { }
 
+		// A swipe ends on the page: no offset
 		public class PageScrolledEventArgs : EventArgs
 		{
-			public PageScrolledEventArgs(int position, float positionOffset, int positionOffsetPixels)
-			{
-				Position = position;
-				PositionOffset = positionOffset;
-				PositionOffsetPixels = positionOffsetPixels;
-			}
-			public int Position { get; }
-			public float PositionOffset { get; }
-			public int PositionOffsetPixels { get; }
+			public int PositionOffsetPixels => 0;
 		}
 	}
 }
@@ -263,7 +252,7 @@ namespace Android.Support.V4.App
 			public Builder SetContentIntent(PendingIntent intent) { n.ContentIntent = intent; return this; }
 			public Builder SetContentTitle(string title) { n.ContentTitle = title; return this; }
 			public Builder SetContentText(string text) { n.ContentText = text; return this; }
-			public Builder SetTicker(string tickerText) { n.TickerText = tickerText; return this; }
+			public Builder SetTicker(string tickerText) => this;
 			public Builder SetNumber(int number) { n.Number = number; return this; }
 			public Builder SetOnlyAlertOnce(bool onlyAlertOnce) => this;
 			public Builder SetLights(int argb, int onMs, int offMs) => this;

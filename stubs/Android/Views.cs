@@ -99,7 +99,6 @@ namespace Android.Views
 		public ViewGroup.LayoutParams LayoutParameters { get; set; }
 		public IViewParent Parent { get; internal set; }
 		public float Alpha { get; set; } = 1;
-		public float TranslationX { get; set; }
 		public TouchDelegate TouchDelegate { get; set; }
 		public bool HorizontalScrollBarEnabled { get; set; }
 		public bool VerticalScrollBarEnabled { get; set; }
@@ -261,7 +260,6 @@ namespace Android.Views
 		public class LayoutParams : Java.Lang.Object
 		{
 			public const int MatchParent = -1;
-			public const int FillParent = -1;
 			public const int WrapContent = -2;
 			public LayoutParams(int width, int height) { Width = width; Height = height; }
 			public int Width { get; set; }

@@ -257,22 +257,9 @@ namespace Android.Widget
 		public int FirstVisiblePosition => 0;
 		public int LastVisiblePosition => ChildCount - 1;
 		public void SmoothScrollToPosition(int position) { }
-		internal void RaiseScroll() { Scroll?.Invoke(this, new ScrollEventArgs(this, 0, ChildCount, ChildCount)); }
+		internal void RaiseScroll() { Scroll?.Invoke(this, new ScrollEventArgs()); }
 
-		public class ScrollEventArgs : EventArgs
-		{
-			public ScrollEventArgs(AbsListView view, int firstVisibleItem, int visibleItemCount, int totalItemCount)
-			{
-				View = view;
-				FirstVisibleItem = firstVisibleItem;
-				VisibleItemCount = visibleItemCount;
-				TotalItemCount = totalItemCount;
-			}
-			public AbsListView View { get; }
-			public int FirstVisibleItem { get; }
-			public int VisibleItemCount { get; }
-			public int TotalItemCount { get; }
-		}
+		public class ScrollEventArgs : EventArgs { }
 	}
 
 	// Rows: the header views, a view for each of the adapter's items, the footer views; laid out like a layout pass
