@@ -20,6 +20,11 @@ namespace CoreTests
             var settings = new SearchSettings();
             Assert.Equal("TargetGroups: false, SearchPhrase: false, Location: false, Departments: false", settings.analyticsString());
             settings.updateWithDictionary(new Dictionary<string, string> { { "searchphrase", "Ingenieur" }, { "searchradius", "50" }, { "targetgroups", "5,7,99" }, { "departments", "12,8" } });
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            settings.updateWithDictionary(new Dictionary<string, string> { { "lat", "52.52" }, { "long", "13.4" }, { "locationname", "Berlin" } });
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+            Assert.Equal((52.52f, 13.4f, "Berlin"), (settings.Location.Latitude, settings.Location.Longitude, settings.Location.Name));
             settings.SetCoordinates(48.1, 11.5);
             Assert.Equal(new[] { 5, 7 }, settings.TargetGroups.Select(t => t.RemoteID).OrderBy(i => i));
             Assert.Equal(new[] { 8, 12 }, settings.Departments.Select(d => d.RemoteID).OrderBy(i => i));

@@ -45,5 +45,23 @@ namespace CoreTests
             Assert.StartsWith("Planen\n@li-start@", job.DescriptionText);
             Assert.DoesNotContain("Voraussetzung", job.DescriptionText);
         }
+
+        [Fact]
+        public void AJobWithoutItsTaskHasNoShortDescription()
+        {
+            AppConfiguration.Instance.Init(DeviceType.Android, AppName.mividor);
+            var missing = (JsonObject)JobJson();
+            missing.Remove("saufgabe");
+            var empty = (JsonObject)JobJson();
+            empty["saufgabe"] = null;
+
+            foreach (var json in new[] { missing, empty })
+            {
+                var job = new Job();
+                job.PopulateFromJson(json);
+                Assert.Equal("", job.ShortDescriptionText);
+                Assert.Contains("Voraussetzung\n \nStudium", job.DescriptionText);
+            }
+        }
     }
 }

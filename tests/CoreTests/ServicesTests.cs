@@ -134,8 +134,16 @@ namespace CoreTests
         {
             CoreEnvironment.Brand(AppName.mividor);
 
-            var keywords = CoreEnvironment.Wait<List<string>>(cb => ServiceProvider.APIKeywordService().getKeywords("Entw", 25, cb));
-            var cities = CoreEnvironment.Wait<List<APILocationServiceResultItem>>(cb => ServiceProvider.APILocationService().getLocations("Mün", cb));
+            // a second lookup while the first is in flight cancels it: only the second one answers
+            var keywordService = ServiceProvider.APIKeywordService();
+            var locationService = ServiceProvider.APILocationService();
+            int cancelledAnswers = 0;
+            keywordService.getKeywords("Ing", 25, r => Interlocked.Increment(ref cancelledAnswers));
+            var keywords = CoreEnvironment.Wait<List<string>>(cb => keywordService.getKeywords("Entw", 25, cb));
+            locationService.getLocations("Ber", r => Interlocked.Increment(ref cancelledAnswers));
+            var cities = CoreEnvironment.Wait<List<APILocationServiceResultItem>>(cb => locationService.getLocations("Mün", cb));
+            Thread.Sleep(200);
+            Assert.Equal(0, cancelledAnswers);
             var status = CoreEnvironment.Wait<APIValidationServiceStatus>(cb => ServiceProvider.APIValidationService().ValidateAPI(cb));
             CoreEnvironment.Server.ApiGone = true;
             var gone = CoreEnvironment.Wait<APIValidationServiceStatus>(cb => ServiceProvider.APIValidationService().ValidateAPI(cb));

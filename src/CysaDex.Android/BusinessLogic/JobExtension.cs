@@ -76,7 +76,7 @@ namespace CysaDex.Core.BusinessLogic
 			job.DescriptionText = job.DescriptionText.Replace("\n \n\n", "\n \n");
 
 			// Short description is just the Aufgabengebiet
-			job.ShortDescriptionText = (String)jsonObject["saufgabe"];
+			job.ShortDescriptionText = jsonObject.ContainsKey("saufgabe") ? (String)jsonObject["saufgabe"] ?? "" : "";
 			job.ShortDescriptionText = Regex.Replace(job.ShortDescriptionText, "<.*?>", String.Empty);
 			job.ShortDescriptionText = job.ShortDescriptionText.Replace("\n", " ");
 			job.ShortDescriptionText = Regex.Replace(job.ShortDescriptionText, @"\s{2,}", " ");

@@ -148,8 +148,8 @@ namespace CysaDex.Core.Database
 
 			if (dict.ContainsKey("lat") && dict.ContainsKey("long")) {
 				var location = new Location();
-				location.Latitude = float.Parse(dict["lat"]);
-				location.Longitude = float.Parse(dict["long"]);
+				location.Latitude = float.Parse(dict["lat"], System.Globalization.CultureInfo.InvariantCulture);
+				location.Longitude = float.Parse(dict["long"], System.Globalization.CultureInfo.InvariantCulture);
 				if(dict.ContainsKey("locationname")) {
 					var locationname = dict["locationname"];
 					location.Name = locationname;

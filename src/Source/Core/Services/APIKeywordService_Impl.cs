@@ -43,6 +43,9 @@ namespace CysaDex.Core.Services
 			request.AddParameter ("q", searchString);
 			request.AddParameter ("limit", (limit > 0 ? limit.ToString () : "0"));
 			currentRequestHandle = client.ExecuteAsync (request, response => {
+				if (response.ResponseStatus == ResponseStatus.Aborted) {
+					return;
+				}
 				var foundError = false;
 				if(response.StatusCode != HttpStatusCode.OK) {
 					foundError = true;

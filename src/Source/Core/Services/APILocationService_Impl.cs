@@ -44,6 +44,9 @@ namespace CysaDex.Core.Services
 			var request = new RestRequest ("/");
 			request.AddParameter ("q", location);
 			currentRequestHandle = client.ExecuteAsync (request, response => {
+				if (response.ResponseStatus == ResponseStatus.Aborted) {
+					return;
+				}
 				var foundError = false;
 				if(response.StatusCode != HttpStatusCode.OK) {
 					foundError = true;
