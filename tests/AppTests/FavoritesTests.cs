@@ -42,14 +42,25 @@ namespace AppTests
             phone.OpenResults();
             host.Tap("jobs_favorite_imageButton[1]"); // job 1002
             host.Tap("jobs_favorite_imageButton[2]"); // job 1003
+            host.Tap("jobs_favorite_imageButton[3]"); // job 1004
             host.Back();
-            phone.Until(() => phone.Top == "MainActivity" && phone.Text("favButton") == "2 Lieblingsjobs");
+            phone.Until(() => phone.Top == "MainActivity" && phone.Text("favButton") == "3 Lieblingsjobs");
             phone.Server.RemoveJob(1002);
 
             host.Tap("favButton");
-            phone.Until(() => host.Dialogs.Count == 1 && phone.Text("titleView") == "Lieblingsjob 1 von 1");
+            phone.Until(() => host.Dialogs.Count == 1 && phone.Text("titleView") == "Lieblingsjob 1 von 2");
             Assert.Equal("Lieblingsjobs aktualisiert", host.Dialogs[0].Title);
             Assert.Equal("Einige Lieblingsjobs sind nicht mehr verfügbar und wurden entfernt.", host.Dialogs[0].Message);
+            Assert.StartsWith("Ingenieur Fahrzeugtechnik", phone.Text("job_title_textview[0]"));
+            host.PressDialogButton(-1);
+
+            // the favourites screen opened again: only the new one answers the validation
+            host.Back();
+            phone.Server.RemoveJob(1004);
+            host.Tap("favButton");
+            phone.Until(() => host.Dialogs.Count > 0 && phone.Text("titleView") == "Lieblingsjob 1 von 1");
+            host.Pump(200);
+            Assert.Single(host.Dialogs);
             Assert.StartsWith("Softwareentwickler Embedded Systems", phone.Text("job_title_textview[0]"));
             host.PressDialogButton(-1);
 

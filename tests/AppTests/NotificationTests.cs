@@ -53,11 +53,11 @@ namespace AppTests
             Assert.StartsWith("stub-registration-", gcm.GetString("key_registration_id", ""));
             Assert.Equal(1, gcm.GetInt("key_app_version", 0));
 
-            host.DeliverPush(2, "A", "B");
+            host.DeliverPush(2, "A", "B, C");
             phone.Until(() => host.Notifications.ContainsKey(PushNotification));
             var notification = host.Notifications[PushNotification];
             Assert.Equal("2 neue Jobs", notification.ContentTitle);
-            Assert.Equal(new[] { "A", "B" }, notification.Lines.Select(l => l.Trim()));
+            Assert.Equal(new[] { "A", "B, C" }, notification.Lines.Select(l => l.Trim()));
             Assert.Equal("Abbrechen", notification.Actions.Single().Title);
 
             host.TapNotification(PushNotification);

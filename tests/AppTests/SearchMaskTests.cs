@@ -153,6 +153,11 @@ namespace AppTests
             host.Tap("JobsButtonLayout");
             phone.Until(() => ((string)phone.SavedSettings()["FormattedSearchSentence"]).Contains("3 Zielgruppen"));
             host.Back();
+            // after coming back one tap opens the phrase field, also after it lost its focus
+            host.Tap("searchPhraseTextView");
+            host.Tap("searchviewText");
+            host.Tap("searchPhraseTextView");
+            Assert.True(phone.Shown("searchPhraseButtonClear"));
             host.Tap("delete_button_clear");
             Assert.Equal("Suche zurücksetzen", host.Dialogs.Last().Title);
             host.PressDialogButton(-1);
@@ -163,6 +168,8 @@ namespace AppTests
             Assert.Equal(("", 100), ((string)settings["SearchPhrase"], (int)settings["SearchRadius"]));
             Assert.Contains("3 Zielgruppen", (string)settings["FormattedSearchSentence"]);
             Assert.True(phone.Checked("departmentCheckbox[0]"));
+            host.Tap("searchViewContainer");
+            Assert.True(phone.Shown("textInputClearButton"));
         }
 
         // Makes a change and waits for the job count's reload (a new GET /search), which comes after the settings are saved

@@ -79,16 +79,29 @@ namespace AppTests
             AndroidHost.ResourceOverrides["integer/maxJobsCounter"] = "20";
             phone.Start();
             phone.Until(() => phone.Text(Status) == ">20 Jobs ansehen");
-            Assert.False(phone.Shown("popup_landscape_joboverload"));
+            Assert.False(phone.Shown("popup_portrait_joboverload"));
 
             Search(phone, "e");
-            phone.Until(() => phone.Shown("popup_landscape_joboverload"));
-            Assert.Equal("Sehr viele Jobs: grenzen Sie Ihre Suche ein", phone.Text("popup_landscape_joboverload"));
+            phone.Until(() => phone.Shown("popup_portrait_joboverload"));
+            Assert.False(phone.Shown("popup_landscape_joboverload"));
+            Assert.Equal("Sehr viele Jobs: grenzen Sie Ihre Suche ein", phone.Text("popup_portrait_joboverload"));
             Assert.Equal(">20 Jobs ansehen", phone.Text(Status));
 
             Search(phone, "Ingenieur");
             phone.Until(() => phone.Text(Status) == "11 Jobs ansehen");
-            Assert.False(phone.Shown("popup_landscape_joboverload"));
+            Assert.False(phone.Shown("popup_portrait_joboverload"));
+        }
+
+        [Fact]
+        public void SwipingPastTheLastPageOfTheMaskShowsThePopup()
+        {
+            using var phone = new Phone();
+            var host = phone.Start();
+            host.Swipe("SearchMaskPager", 0);
+            host.Swipe("SearchMaskPager", 0);
+            Assert.False(phone.Shown("popup_portrait_joboverload"));
+            host.Swipe("SearchMaskPager", 0);
+            Assert.True(phone.Shown("popup_portrait_joboverload"));
         }
 
         [Fact]

@@ -132,6 +132,7 @@ namespace job.Droid.UI
 
         public override void OnDestroy()
         {
+            Jobmanager.ValidatedFavorites -= onFavoritesValidated;
             FavoritesDetailAdapter.OnDestroy();
             ListAdapter.OnDestroy();
         }

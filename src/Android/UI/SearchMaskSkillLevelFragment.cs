@@ -471,9 +471,13 @@ namespace job.Droid.UI
 			{
 				PlaceTextView.Text = "";
 			}
+			this.PlaceTextView.AfterTextChanged -= TextViewMapChanged;
 			this.PlaceTextView.AfterTextChanged += TextViewMapChanged;
+			this.clearMapButton.Click -= ClearSearch;
 			this.clearMapButton.Click += ClearSearch;
+			this.SearchButtonMap.Click -= SearchButtonMapClicked;
 			this.SearchButtonMap.Click += SearchButtonMapClicked;
+			this.searchViewContainer.Click -= SearchFieldClicked;
 			this.searchViewContainer.Click += SearchFieldClicked;
 			this.searchViewMapExpanded = false;
 			this.SearchButtonMap.Visibility = ViewStates.Visible;
@@ -1219,16 +1223,22 @@ namespace job.Droid.UI
 
 		void SetupSearchPhraseEvents()
 		{
+			searchPhraseAutoCompleteTextView.Click -= SearchPhraseViewClicked;
 			searchPhraseAutoCompleteTextView.Click += SearchPhraseViewClicked;
+			searchPhraseAutoCompleteTextView.ItemClick -= SearchPhraseListItemSelected;
 			searchPhraseAutoCompleteTextView.ItemClick += SearchPhraseListItemSelected;
+			searchPhraseAutoCompleteTextView.Touch -= SearchPhraseViewClicked;
 			searchPhraseAutoCompleteTextView.Touch += SearchPhraseViewClicked;
-			searchPhraseAutoCompleteTextView.FocusChange += (object sender, View.FocusChangeEventArgs e) =>
+			searchPhraseAutoCompleteTextView.FocusChange -= SearchPhraseFocusChanged;
+			searchPhraseAutoCompleteTextView.FocusChange += SearchPhraseFocusChanged;
+		}
+
+		void SearchPhraseFocusChanged(object sender, View.FocusChangeEventArgs e)
+		{
+			if (!e.HasFocus)
 			{
-				if (!e.HasFocus)
-				{
-					searchPhraseAutoCompleteTextView.Touch += SearchPhraseViewClicked;
-				}
-			};
+				searchPhraseAutoCompleteTextView.Touch += SearchPhraseViewClicked;
+			}
 		}
 
 		void HideSearchPhraseTextView()

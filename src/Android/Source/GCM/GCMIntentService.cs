@@ -100,7 +100,7 @@ namespace job.Droid.GCM
             {
                 unparsedJobContent = unparsedJobContent.Substring(1, unparsedJobContent.Length - 2);
             } 
-            string[] jobs = unparsedJobContent.Split(new char[] { ',' });
+            string[] jobs = System.Text.RegularExpressions.Regex.Split(unparsedJobContent, "(?<=\"),(?=\")");
 
             int iterator = 0;
             foreach (string job in jobs)

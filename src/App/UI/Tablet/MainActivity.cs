@@ -64,8 +64,8 @@ namespace job.Droid.UI
 			SetContentView(Resource.Layout.Main);
 			LandscapePopup = FindViewById<View>(Resource.Id.popup_landscape);
 			PortraitPopup = FindViewById<View>(Resource.Id.popup_portrait);
-			PortraitJobsOverloadPopup = FindViewById<View>(Resource.Id.popup_landscape_joboverload);
-			LandscapeJobsOverloadPopup = FindViewById<View>(Resource.Id.popup_portrait_joboverload);
+			PortraitJobsOverloadPopup = FindViewById<View>(Resource.Id.popup_portrait_joboverload);
+			LandscapeJobsOverloadPopup = FindViewById<View>(Resource.Id.popup_landscape_joboverload);
 	
 
 			// Get our buttons from the layout resource,

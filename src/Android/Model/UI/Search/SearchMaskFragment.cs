@@ -715,7 +715,7 @@ namespace job.Droid.UI
                 {
                     mainActivity.GetMaskController().SetCurrentFragment(this);
                 }
-                base.UserVisibleHint = true;
+                base.UserVisibleHint = value;
             }
         }
 

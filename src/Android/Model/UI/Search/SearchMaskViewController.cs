@@ -74,7 +74,7 @@ namespace job.Droid.UI
                     //Check if the popup is being shown. If not, show it
                     if (showPopup == true && popupBlock == false)
                     {
-                        var currentFragment = (SearchMaskFragment)Activity.FragmentManager.FindFragmentByTag("android:switcher:" + Resource.Id.SearchMaskPager + ":" + currentPage);                        
+                        var currentFragment = (SearchMaskFragment)PagerAdapter.InstantiateItem(ViewPager, currentPage);                        
                         if (currentFragment != null)
                         {
                             currentFragment.ShowPopup();
