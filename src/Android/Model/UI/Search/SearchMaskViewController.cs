@@ -412,7 +412,7 @@ namespace job.Droid.UI
                 unparsedJobContent = unparsedJobContent.Substring(1, unparsedJobContent.Length - 2);
 
             }
-            var stringSplit = unparsedJobContent.Split(',');
+            var stringSplit = System.Text.RegularExpressions.Regex.Split(unparsedJobContent, "(?<=\"),(?=\")");
             int entry = 0;
 
             foreach (var single in stringSplit)
