@@ -31,7 +31,7 @@ namespace CysaDex.Core.BusinessLogic
                 List<string> remoteIDs = new List<string>();
                 foreach (var department in searchSettings.Departments)
                 {
-                    remoteIDs.Add((department.RemoteID.ToString()));
+                    remoteIDs.Add(department.RemoteID.ToString());
                 }
                 request.Departments = remoteIDs;
             }

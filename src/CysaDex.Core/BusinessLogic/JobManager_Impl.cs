@@ -570,7 +570,7 @@ namespace CysaDex.Core.BusinessLogic
             });
         }
 
-    public void SetJobAsVisited(Job job, bool notifyUpdates = true)
+    public void SetJobAsVisited(Job job, bool notifyUpdate = true)
     {
         if (job.WasVisited)
         {
@@ -580,7 +580,7 @@ namespace CysaDex.Core.BusinessLogic
         job.WasVisited = true;
         JobRepository.SaveItem(job);
 
-            if (notifyUpdates)
+            if (notifyUpdate)
             {
                 // Im Hintergrund Liste aktualisieren
                 if (this.UpdatedSearchResults != null)

@@ -13,7 +13,7 @@ namespace CysaDex.Core.Database
 
 		public Object SharedLock;
 
-		public bool fixVar;
+		public bool keepRepositoryConstructors;
 
 		private Dictionary<string, IRepository> Repositories;
 
@@ -44,7 +44,7 @@ namespace CysaDex.Core.Database
 			RepositoryForType(typeof(ConfigurationRepository).FullName);
 
 			// Keep the repository constructors referenced so the linker does not strip them
-			if (fixVar)
+			if (keepRepositoryConstructors)
 			{
 				new DepartmentRepository();
 				new TargetGroupRepository();

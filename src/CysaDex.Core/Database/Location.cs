@@ -40,7 +40,7 @@ namespace CysaDex.Core.Database
 		/// <summary>
 		/// Return name if length > 0, otherwise <Latitude>,<Longitude>
 		/// </summary>
-		/// <returns>whatisdescribed</returns>
+		/// <returns>The name, or Latitude,Longitude when it is empty</returns>
 		public string GetExpandedName() {
 			if (Name.Length > 0) {
 				return Name;

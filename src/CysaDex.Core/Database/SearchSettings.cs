@@ -151,8 +151,7 @@ namespace CysaDex.Core.Database
 				location.Latitude = float.Parse(dict["lat"], System.Globalization.CultureInfo.InvariantCulture);
 				location.Longitude = float.Parse(dict["long"], System.Globalization.CultureInfo.InvariantCulture);
 				if(dict.ContainsKey("locationname")) {
-					var locationname = dict["locationname"];
-					location.Name = locationname;
+					location.Name = dict["locationname"];
 				}
 
 				Location = location;

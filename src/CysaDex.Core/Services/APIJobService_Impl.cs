@@ -97,7 +97,7 @@ namespace CysaDex.Core.Services
                 APIServiceResult_Impl result = null;
 
                 // Http Status Code 200 means a successful result
-                if ((response.StatusCode != HttpStatusCode.OK))
+                if (response.StatusCode != HttpStatusCode.OK)
                 {
                     error = true;
                 }
@@ -148,10 +148,10 @@ namespace CysaDex.Core.Services
             var client = new RestClient(AppConfiguration.Instance.ApiURL+"/getnew");
             var request = new RestRequest("/", Method.GET);
 
-            var s = ServiceProvider.APICloudMessagingService();
-            request.AddParameter("c", s.Name == AppName.ixrovex ? "ixrovex" : "mividor");
-            request.AddParameter("device", s.DeviceID);
-            request.AddParameter("devicetype", s.Type == DeviceType.iOS ? "ios" : "android");
+            var cloudMessaging = ServiceProvider.APICloudMessagingService();
+            request.AddParameter("c", cloudMessaging.Name == AppName.ixrovex ? "ixrovex" : "mividor");
+            request.AddParameter("device", cloudMessaging.DeviceID);
+            request.AddParameter("devicetype", cloudMessaging.Type == DeviceType.iOS ? "ios" : "android");
 
             client.ExecuteAsync(request, response =>
             {
@@ -159,7 +159,7 @@ namespace CysaDex.Core.Services
                 APIServiceResult_Impl result = null;
 
                 // Http Status Code 200 means a successful result
-                if ((response.StatusCode != HttpStatusCode.OK))
+                if (response.StatusCode != HttpStatusCode.OK)
                 {
                     error = true;
                 }
@@ -215,14 +215,14 @@ namespace CysaDex.Core.Services
 
             Builder.Populate(request, SettingsRequest);
 
-            var s = ServiceProvider.APICloudMessagingService();
-            request.AddParameter("c", s.Name == AppName.ixrovex ? "ixrovex" : "mividor");
+            var cloudMessaging = ServiceProvider.APICloudMessagingService();
+            request.AddParameter("c", cloudMessaging.Name == AppName.ixrovex ? "ixrovex" : "mividor");
             request.AddParameter("quantity", Quantity);
             request.AddParameter("limit", Limit);
             request.AddParameter("lang", "1");
             request.AddParameter("start", Offset);
-            request.AddParameter("device", s.DeviceID);
-            request.AddParameter("devicetype", s.Type == DeviceType.iOS ? "ios" : "android");
+            request.AddParameter("device", cloudMessaging.DeviceID);
+            request.AddParameter("devicetype", cloudMessaging.Type == DeviceType.iOS ? "ios" : "android");
             request.AddParameter("active_user_search", activeUserSearch);
 
             APIServiceResult_Impl result = null;
@@ -232,7 +232,7 @@ namespace CysaDex.Core.Services
                 bool error = false;
 
                 // Http Status Code 200 means a successful result
-                if ((response.StatusCode != HttpStatusCode.OK))
+                if (response.StatusCode != HttpStatusCode.OK)
                 {
                     error = true;
                 }

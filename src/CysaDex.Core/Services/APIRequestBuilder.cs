@@ -46,11 +46,11 @@ namespace CysaDex.Core.Services
 				var subdept8 = "";
 				foreach (var single in sRequest.Departments) {
 					if (single.Length > 3) {
-						var doubleDepartment = single.Replace ("000","");
+						var subDepartment = single.Replace ("000","");
 						if(!departments.Contains ("8")) {
 							departments += "8,";
 						}
-						subdept8 += doubleDepartment + ",";
+						subdept8 += subDepartment + ",";
 					} else {
 						if(!single.Equals("8") && !single.Equals("9") && !single.Equals("10")) {
 							if(!departments.Contains ("12")) {
