@@ -46,7 +46,7 @@ namespace job.Droid
 
 		void TriggerTestNotification()
 		{
-			if (Settings.Instance(this).RemoteNoficationsEnabled())
+			if (Settings.Instance(this).RemoteNotificationsEnabled())
 			{
 				GCM.GCMHelper.GetInstance(this).TriggerExampleNotification();
 			}

@@ -17,7 +17,7 @@ namespace job.Droid
 		string NotificationsKey = "notifications";
 		string IDKey = "id_key";
 		string ShownPopupsKey = "shown_popups";
-		string FirstPopShown = "first_popup_shown";
+		string FirstPopupShownKey = "first_popup_shown";
 
 		public static Settings Instance(Context appContext)
 		{
@@ -47,7 +47,7 @@ namespace job.Droid
 					jss.Deserialize(validated.Item2);
 				}
 				configRepo.UpdateAPIVersion();
-				if (RemoteNoficationsEnabled())
+				if (RemoteNotificationsEnabled())
 				{
 					GCM.GCMHelper.GetInstance(appContext).UpdateRemoteProfile(jss);
 				}
@@ -124,7 +124,7 @@ namespace job.Droid
 			}
 		}
 
-		public bool RemoteNoficationsEnabled()
+		public bool RemoteNotificationsEnabled()
 		{
 			return SharedPreferences().GetBoolean(NotificationsKey, true);
 		}
@@ -151,13 +151,13 @@ namespace job.Droid
 
 		public bool FirstPopupShown()
 		{
-			return SharedPreferences().GetBoolean(FirstPopShown, false);
+			return SharedPreferences().GetBoolean(FirstPopupShownKey, false);
 		}
 
 		public void SetFirstPopupShown()
 		{
 			var editor = SharedPreferences().Edit();
-			editor.PutBoolean(FirstPopShown, true);
+			editor.PutBoolean(FirstPopupShownKey, true);
 			editor.Commit();
 		}
 

@@ -13,7 +13,7 @@ namespace job.Droid.GCM
 
         public override void OnReceive (Context context, Intent intent)
         {
-            if (!Settings.Instance (context.ApplicationContext).RemoteNoficationsEnabled ())
+            if (!Settings.Instance (context.ApplicationContext).RemoteNotificationsEnabled ())
 				return;
 
 			intent.PutExtra("type", "running");

@@ -2,7 +2,6 @@ using Android.Content;
 using Android.Util;
 
 using System;
-using Android.Util;
 using CysaDex.Core.Services;
 using CysaDex.Core.BusinessLogic;
 using Android.App;

@@ -9,7 +9,6 @@ using Android.Support.V4.App;
 using Android.Util;
 
 using System;
-using Android.Util;
 using CysaDex.Core.Database;
 
 namespace job.Droid.GCM
@@ -132,7 +131,7 @@ namespace job.Droid.GCM
             Intent intentCancelNoti = new Intent(this, 
                 typeof(CancelNotificationReceiver));
             intentCancelNoti.PutExtra("notificationId", notificationId);
-            PendingIntent snoozeIntent = PendingIntent.GetBroadcast(this, 0, intentCancelNoti, PendingIntentFlags.UpdateCurrent);
+            PendingIntent cancelNotificationIntent = PendingIntent.GetBroadcast(this, 0, intentCancelNoti, PendingIntentFlags.UpdateCurrent);
 
             Android.Support.V4.App.TaskStackBuilder stackBuilder = Android.Support.V4.App.TaskStackBuilder.Create(this);
             stackBuilder.AddNextIntent(intentDisplayJobs);
@@ -150,7 +149,7 @@ namespace job.Droid.GCM
                 .SetLights(Color.Red.ToArgb(), 100, 3000)
                 .SetTicker(Resources.GetString(Resource.String.notification_neue_stellenanzeigen))
                 .SetSmallIcon(Resource.Drawable.notification)
-                .AddAction(Resource.Drawable.ic_zum_notification, Resources.GetString(Resource.String.cancel), snoozeIntent)
+                .AddAction(Resource.Drawable.ic_zum_notification, Resources.GetString(Resource.String.cancel), cancelNotificationIntent)
                 .SetContentText(Resources.GetString(Resource.String.notification_verschicke_stellenangebote));
 
                 NotificationManager mNotificationManager =
@@ -161,8 +160,7 @@ namespace job.Droid.GCM
 
             NotificationCompat.InboxStyle inboxStyle =
                     new NotificationCompat.InboxStyle();
-            string[] joblist = new string[newJobs];
-            joblist = ParseJobContent(jobs, newJobs);
+            string[] joblist = ParseJobContent(jobs, newJobs);
 
             inboxStyle.SetBigContentTitle(content);
             for (int i = 0; i < joblist.Length; i++)
@@ -181,13 +179,13 @@ namespace job.Droid.GCM
                         .SetNumber(newJobs)
                         .SetSmallIcon(Resource.Drawable.notification)
                         .SetPriority((int) NotificationPriority.Default)
-                        .AddAction(Resource.Drawable.ic_zum_notification, GetString(Resource.String.cancel), snoozeIntent)
+                        .AddAction(Resource.Drawable.ic_zum_notification, GetString(Resource.String.cancel), cancelNotificationIntent)
                         .SetContentText(Resources.GetString(Resource.String.notification_verschicke_stellenangebote))
                         .SetStyle(inboxStyle);
 
-            NotificationManager mNotificationManager2 =
+            NotificationManager notificationManager =
                     (NotificationManager)GetSystemService(Context.NotificationService);
-            mNotificationManager2.Notify(notificationId, mBuilder.Build());
+            notificationManager.Notify(notificationId, mBuilder.Build());
         }
     }
 }

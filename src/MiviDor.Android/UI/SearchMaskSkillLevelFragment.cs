@@ -144,7 +144,7 @@ namespace job.Droid.UI
 			};
 			notificationsActivitedTextView = view.FindViewById<TextView>(Resource.Id.notificationsActivatedTextView);
 			notificationCheckBox = view.FindViewById<CheckBox>(Resource.Id.notificationActivatedCheckBox);
-			notificationCheckBox.Checked = Settings.Instance(Activity.ApplicationContext).RemoteNoficationsEnabled();
+			notificationCheckBox.Checked = Settings.Instance(Activity.ApplicationContext).RemoteNotificationsEnabled();
 			notificationCheckBox.Click += (a, c) =>
 			{
 				if (notificationCheckBox.Checked)

@@ -370,8 +370,7 @@ namespace job.Droid.UI
             else //api > 15
             {
                 NotificationCompat.InboxStyle inboxStyle = new NotificationCompat.InboxStyle();
-                string[] events = new string[newJobs];
-                events = ParseJobContent(jobs, newJobs);
+                string[] events = ParseJobContent(jobs, newJobs);
                 inboxStyle.SetBigContentTitle(title);
 
                 for (int i = 0; i < events.Length; i++)

@@ -21,7 +21,7 @@ namespace job.Droid.UI
 
 			// The helper gives the job API service the brand, device id and platform every request carries, also with notifications off
 			var gcmHelper = GCMHelper.GetInstance(ApplicationContext);
-			if (Settings.Instance(ApplicationContext).RemoteNoficationsEnabled())
+			if (Settings.Instance(ApplicationContext).RemoteNotificationsEnabled())
 			{
 				gcmHelper.RegisterForGCM(this);
 			}
