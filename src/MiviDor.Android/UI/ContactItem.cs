@@ -52,9 +52,9 @@ namespace job.Droid.UI {
 				resId = Resource.Drawable.details_icon_download;
 				TitleView.SetTextAppearance(Context, Resource.Style.BodyOne);
 				RelativeLayout.LayoutParams layoutParams = (RelativeLayout.LayoutParams)IconView.LayoutParameters;
-				var widthInDP = UIHelper.Instance().dpToPx(28);
-				layoutParams.Height = widthInDP;
-				layoutParams.Width = widthInDP;
+				var iconSizeInPx = UIHelper.Instance().dpToPx(28);
+				layoutParams.Height = iconSizeInPx;
+				layoutParams.Width = iconSizeInPx;
 				IconView.LayoutParameters = layoutParams;
 			}
 

@@ -79,9 +79,9 @@ namespace job.Droid.UI
                 this.TitleView.SetTextAppearance(this.Context, Resource.Style.Contactitem_Callable_Style);
 
                 RelativeLayout.LayoutParams layoutParams = (RelativeLayout.LayoutParams)this.IconView.LayoutParameters;
-                int newImageResource = UIHelper.Instance().dpToPx(28);
-                layoutParams.Height = newImageResource;
-                layoutParams.Width = newImageResource;
+                int iconSizeInPx = UIHelper.Instance().dpToPx(28);
+                layoutParams.Height = iconSizeInPx;
+                layoutParams.Width = iconSizeInPx;
                 this.IconView.LayoutParameters = layoutParams;
             }
 
@@ -157,9 +157,9 @@ namespace job.Droid.UI
                 this.TitleView.SetTextAppearance(this.Context, Resource.Style.Contactitem_Callable_Style);
 
                 RelativeLayout.LayoutParams layoutParams = (RelativeLayout.LayoutParams)this.IconView.LayoutParameters;
-                int newImageResource = UIHelper.Instance().dpToPx(28);
-                layoutParams.Height = newImageResource;
-                layoutParams.Width = newImageResource;
+                int iconSizeInPx = UIHelper.Instance().dpToPx(28);
+                layoutParams.Height = iconSizeInPx;
+                layoutParams.Width = iconSizeInPx;
                 this.IconView.LayoutParameters = layoutParams;
             }
 

@@ -15,7 +15,6 @@ using Android.Support.V4.View;
 using V4View = Android.Support.V4.View;
 using job.Droid.TrackingServices;
 
-using Join = System.String;
 using HtmlString = Android.Text.Html;
 using job.Droid.Entities;
 using job.Droid.Util;
@@ -326,7 +325,7 @@ namespace job.Droid.UI
             };
         }
 
-        private void UpdateHintList()
+        private void HidePager()
         {
             this.FavoritesPagerView.Visibility = ViewStates.Gone;
         }
@@ -410,7 +409,7 @@ namespace job.Droid.UI
             FavoritesPagerView.Visibility = currentView == ViewMode.Details || first ? ViewStates.Visible : ViewStates.Gone;
             if (first)
             {
-                pageViewVisibilityHandler.PostDelayed(UpdateHintList, 50);
+                pageViewVisibilityHandler.PostDelayed(HidePager, 50);
             }
 
             if (currentView != ViewMode.List)
@@ -438,7 +437,7 @@ namespace job.Droid.UI
                 {
                     if (ListAdapter.jobs.Count > 0 && position < ListAdapter.jobs.Count)
                     {
-                        var detailFragment = JobsDetailFragment.NewInstance((int)position, JobsDetailFragment.FragmentType.Favorites, JobsDetailFragment.StatusMessage.NoMessage);
+                        var detailFragment = JobsDetailFragment.NewInstance(position, JobsDetailFragment.FragmentType.Favorites, JobsDetailFragment.StatusMessage.NoMessage);
 
                         var transaction = Activity.FragmentManager.BeginTransaction();
                         transaction.Replace(Resource.Id.fragmentContainer, detailFragment);

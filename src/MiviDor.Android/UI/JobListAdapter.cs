@@ -47,7 +47,7 @@ namespace job.Droid.UI
 			get;
 			private set;
 		}
-		public List<CysaDex.Core.Database.Job> notJobs;
+		public List<CysaDex.Core.Database.Job> notificationJobs;
 
 		private bool startedFromNotification;
 
@@ -147,14 +147,14 @@ namespace job.Droid.UI
 
 			// Load all new Jobs from notification
 			if (notificationArgs.status == CysaDex.Core.Services.APIJobServiceResultStatus.OK) {
-				this.notJobs = notificationArgs.results;
+				this.notificationJobs = notificationArgs.results;
 				this.jobOverviewText.Visibility = ViewStates.Gone;
 
 				HandleNotificationSearchSettingsBehavior ();
 
-				List<Job> notJobsList = new List<Job>();
-				notJobsList.AddRange(notJobs);
-				((BaseApplication)Activity.ApplicationContext).SetNewJobs(notJobsList);
+				List<Job> newJobsList = new List<Job>();
+				newJobsList.AddRange(notificationJobs);
+				((BaseApplication)Activity.ApplicationContext).SetNewJobs(newJobsList);
 				ReloadJobs (false);
 			}
 		}
@@ -351,17 +351,17 @@ namespace job.Droid.UI
 					(controller as JobsViewController).UpdateFavoritesBadge ();
 				} catch (Exception) { }
 				this.NotifyDataSetChanged ();
-				int actionRessouce = 0;
+				int actionResource = 0;
 				if(currentJob.IsFavorited)
 				{
-					actionRessouce = Resource.String.factsheet_event_fav;
+					actionResource = Resource.String.factsheet_event_fav;
 				}
 				else
 				{
-					actionRessouce = Resource.String.factsheet_event_defav;
+					actionResource = Resource.String.factsheet_event_defav;
 				}
 				
-				TrackingService.Instance ().TrackEvent (Resource.String.factsheet_category, actionRessouce, currentJob.JobNumber);
+				TrackingService.Instance ().TrackEvent (Resource.String.factsheet_category, actionResource, currentJob.JobNumber);
 			};
 			holder.BackgroundView = view.FindViewById<View> (Resource.Id.jobListItemLinearLayout);
 			return holder; 

@@ -27,7 +27,6 @@ using job.Droid.Entities;
 using CysaDex.Core.BusinessLogic;
 using V4View = Android.Support.V4.View;
 using Android.Webkit;
-using Join = System.String;
 using SearchView = Android.Widget.SearchView;
 
 namespace job.Droid.UI

@@ -62,8 +62,8 @@ namespace job.Droid.UI
 			isTablet = this.Resources.GetBoolean (Resource.Boolean.isTablet);
 
 			number = Arguments != null ? Arguments.GetInt("num") : 1;
-			Type = (FragmentType) (Arguments != null ? Arguments.GetInt("type") : 3);
-			message = (StatusMessage) (Arguments != null ? Arguments.GetInt("message") : 1);
+			Type = (FragmentType) (Arguments != null ? Arguments.GetInt("type") : (int)FragmentType.Blank);
+			message = (StatusMessage) (Arguments != null ? Arguments.GetInt("message") : (int)StatusMessage.NoMessage);
 			if (Type == FragmentType.Jobs) {
 				int numSearchJobs = JobManager.GetOrderedSearchResults ().Count;
 				List<Job> jobs = ((BaseApplication)Activity.ApplicationContext).GetNewJobs();
@@ -224,8 +224,8 @@ namespace job.Droid.UI
 				return;
 			}
 
-			int type = (Type == FragmentType.Favorites ? Resource.String.Analytics_Category_Jobfavorite : Resource.String.Analytics_Category_Jobdetail);
-			TrackingService.Instance().TrackEvent(type, Resource.String.Analytics_Action_ViewJobOnDetail, Job.JobNumber);
+			int category = (Type == FragmentType.Favorites ? Resource.String.Analytics_Category_Jobfavorite : Resource.String.Analytics_Category_Jobdetail);
+			TrackingService.Instance().TrackEvent(category, Resource.String.Analytics_Action_ViewJobOnDetail, Job.JobNumber);
 			SetBackgroundRead (true);
 		}
 
@@ -238,15 +238,15 @@ namespace job.Droid.UI
 			if(!delay){
 				this.PerformSetBackgroundResource();
 			}else{
-				System.Timers.Timer t = new System.Timers.Timer (1000);
-				t.AutoReset = false;
-				t.Elapsed += delegate {
+				System.Timers.Timer timer = new System.Timers.Timer (1000);
+				timer.AutoReset = false;
+				timer.Elapsed += delegate {
 					var activity = this.Activity;
 					if (activity != null) {
 						activity.RunOnUiThread(() => this.PerformSetBackgroundResource());
 					}
 				};
-				t.Start ();
+				timer.Start ();
 			}
 		}
 
@@ -294,13 +294,13 @@ namespace job.Droid.UI
 			FavoritesButton.Click += (sender, e) => {
 				JobManager.ToggleJobsFavorite (Job);
 				UpdateFavoriteButton ();
-				int value = 0;
+				int action = 0;
 				if(Job.IsFavorited){
-					value = Resource.String.Analytics_Action_JobAddedFavorite_FromDetail;
+					action = Resource.String.Analytics_Action_JobAddedFavorite_FromDetail;
 				}else{
-					value = Resource.String.Analytics_Action_JobRemovedFavorite_FromDetail;
+					action = Resource.String.Analytics_Action_JobRemovedFavorite_FromDetail;
 				}
-				TrackingService.Instance().TrackEvent(Resource.String.Analytics_Category_Jobfavorite, value, Job.JobNumber);
+				TrackingService.Instance().TrackEvent(Resource.String.Analytics_Category_Jobfavorite, action, Job.JobNumber);
 			};
 			UpdateFavoriteButton ();
 		}

@@ -84,8 +84,8 @@ namespace job.Droid.UI {
 
 			startedFromNotification = activity.Intent.GetBooleanExtra("notification",false);
 			if(startedFromNotification){
-				int notAmount = activity.Intent.GetIntExtra("notitification_amount",0);
-				TrackingService.Instance().TrackEvent(AppConstants.TRACK_CATEGORY_NOTIFICATION, AppConstants.TRACK_ACTION_OPEN, notAmount.ToString());
+				int notificationAmount = activity.Intent.GetIntExtra("notitification_amount",0);
+				TrackingService.Instance().TrackEvent(AppConstants.TRACK_CATEGORY_NOTIFICATION, AppConstants.TRACK_ACTION_OPEN, notificationAmount.ToString());
 			}
 
 			Jobmanager = CysaDex.Core.BusinessLogic.ManagerProvider.JobManager();
@@ -248,13 +248,13 @@ namespace job.Droid.UI {
 		}
 
 		public void TrackJobInCurrentScreen() {
-			JobsDetailFragment f = null;
+			JobsDetailFragment detailFragment = null;
 			if (currentView == ViewMode.Details || currentView == ViewMode.Split) {
 				int jobPosition = JobsPagerView.CurrentItem;
-				f = JobDetailAdapter.InstantiateItem(JobsPagerView, jobPosition) as JobsDetailFragment;
+				detailFragment = JobDetailAdapter.InstantiateItem(JobsPagerView, jobPosition) as JobsDetailFragment;
 			}
-			if (f != null) {
-				f.Track();
+			if (detailFragment != null) {
+				detailFragment.Track();
 			}
 		}
 
@@ -391,8 +391,7 @@ namespace job.Droid.UI {
 					titleText = "Keine Ergebnisse";
 				}
 
-				var title = TitleView.Text;
-				if (!titleText.Equals(title)) {
+				if (!titleText.Equals(TitleView.Text)) {
 					TitleView.SetText(titleText, TextView.BufferType.Normal);
 				}
 			});
@@ -475,7 +474,7 @@ namespace job.Droid.UI {
 
 		private void UpdateLastScreen() {
 			ISharedPreferencesEditor editor = Activity.GetSharedPreferences(Prefs.Global, FileCreationMode.Private).Edit();
-			editor.PutInt(Prefs.KeyLastScreen, 1);
+			editor.PutInt(Prefs.KeyLastScreen, (int)KeyLastScreenValue.Jobs);
 			editor.Apply();
 		}
 		#endregion
@@ -542,7 +541,7 @@ namespace job.Droid.UI {
 
 			if (currentView != ViewMode.Details && state != StatusViewState.NoJobs && state != StatusViewState.ServerError) {
 				StatusLoadingListView.Visibility = state == StatusViewState.LoadingList ? ViewStates.Visible : ViewStates.Gone;
-				bool showClickable = StatusLoadingListView.Visibility == ViewStates.Visible ? false : true;
+				bool showClickable = StatusLoadingListView.Visibility != ViewStates.Visible;
 				StatusFindMoreList.Visibility = showClickable ? ViewStates.Visible : ViewStates.Gone;
 				BorderBottomListView.Visibility = showClickable ? ViewStates.Visible : ViewStates.Gone;
 	
@@ -588,30 +587,30 @@ namespace job.Droid.UI {
 				}
 
 				if (favoriteViewPopup.Tag.Equals(false)) {//Workaround since .isshown stopped working
-					popupHandler.PostDelayed(ToogleFavViewButtonVisibility, 1500 + 6000);
-					popupHandler.PostDelayed(ToogleFavViewButtonVisibility, 11500);
+					popupHandler.PostDelayed(ToggleFavViewButtonVisibility, 1500 + 6000);
+					popupHandler.PostDelayed(ToggleFavViewButtonVisibility, 11500);
 				}
 
 				if (favoriteButtonPopup.Tag.Equals(false)) {//Workaround since .isshown stopped working
-					popupHandler.PostDelayed(ToogleFavAddButtonVisibility, 12000);
-					popupHandler.PostDelayed(ToogleFavAddButtonVisibility, 16000);
+					popupHandler.PostDelayed(ToggleFavAddButtonVisibility, 12000);
+					popupHandler.PostDelayed(ToggleFavAddButtonVisibility, 16000);
 				}
 			}
 		}
 
 		private void ToggleBackButtonVisibility() {
-			ToogleVisibility(backButtonPopup);
+			ToggleVisibility(backButtonPopup);
 		}
 
-		private void ToogleFavViewButtonVisibility() {
-			ToogleVisibility(favoriteViewPopup);
+		private void ToggleFavViewButtonVisibility() {
+			ToggleVisibility(favoriteViewPopup);
 		}
 
-		private void ToogleFavAddButtonVisibility() {
-			ToogleVisibility(favoriteButtonPopup);
+		private void ToggleFavAddButtonVisibility() {
+			ToggleVisibility(favoriteButtonPopup);
 		}
 
-		private void ToogleVisibility(View view) {
+		private void ToggleVisibility(View view) {
 			if (view == null) {
 				return;
 			}

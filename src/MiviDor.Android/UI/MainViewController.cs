@@ -22,7 +22,7 @@ namespace job.Droid.UI
 
 		public virtual void OnDestroy() { }
 
-		public virtual void SetupDetailFragment(bool deleteFragment) { }
+		public virtual void SetupDetailFragment(bool hideFragment) { }
 
 		public virtual void SetListAdapter(JobListAdapter listAdapter) { }
 

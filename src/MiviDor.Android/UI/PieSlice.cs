@@ -13,7 +13,7 @@ namespace job.Droid.UI
 		Paint fill;
 		Paint stroke;
 
-		float fs = 0.4f;
+		float fillFraction = 0.4f;
 
 		public PieSlice(Context context) : base(context)
 		{
@@ -50,16 +50,16 @@ namespace job.Droid.UI
 		{
 			base.OnDraw(canvas);
 
-			var width = (Width/2) - 5;
+			var radius = (Width/2) - 5;
 
-			canvas.DrawCircle(Width / 2, Height / 2, width, fs > 0.9 ? fill : stroke);
+			canvas.DrawCircle(Width / 2, Height / 2, radius, fillFraction > 0.9 ? fill : stroke);
 
-			if (fs <= 0.9)
+			if (fillFraction <= 0.9)
             {
 				canvas.DrawArc(
 					new RectF(2.5F, 2.5F, Width - 5, Height - 5),
 					-90,
-					360 * fs,
+					360 * fillFraction,
 					true,
 					fill
 				);
@@ -69,10 +69,10 @@ namespace job.Droid.UI
 
 		public void SetFillState(float fillState)
         {
-			if (fs > 1) { fs = 1; }
-			if (fs > 0.9) { fs = 1; }
+			if (fillFraction > 1) { fillFraction = 1; }
+			if (fillFraction > 0.9) { fillFraction = 1; }
 
-			fs = fillState;
+			fillFraction = fillState;
 
 			Invalidate();
 		}

@@ -14,7 +14,7 @@ namespace job.Droid.UI
 			base.OnCreate(bundle);
 			SetContentView(Resource.Layout.SplashScreenLayout);
 
-			var prefs = GetSharedPreferences("cysadex", 0);
+			var prefs = GetSharedPreferences("cysadex", FileCreationMode.Private);
 			var editor = prefs.Edit();
 			editor.PutInt("app_opened_counter", prefs.GetInt("app_opened_counter", 0) + 1);
 			editor.Commit();
@@ -64,7 +64,7 @@ namespace job.Droid.UI
 			}
 			else
 			{
-				int lastScreen = GetSharedPreferences(Prefs.Global, 0).GetInt(Prefs.KeyLastScreen, 0);
+				int lastScreen = GetSharedPreferences(Prefs.Global, FileCreationMode.Private).GetInt(Prefs.KeyLastScreen, (int)KeyLastScreenValue.SearchMask);
 				if (lastScreen == (int)KeyLastScreenValue.Jobs)
 				{
 					intent = new Intent(this, typeof(JobsActivity));
