@@ -61,7 +61,7 @@ namespace job.Droid.UI
         #endregion private members
 
         #region constructor
-        public FavoritesViewController(Activity a, Bundle savedInstanceState) : base(a, savedInstanceState)
+        public FavoritesViewController(Activity activity, Bundle savedInstanceState) : base(activity, savedInstanceState)
         {
             Jobmanager = ManagerProvider.JobManager();
             Jobmanager.ValidatedFavorites += onFavoritesValidated;

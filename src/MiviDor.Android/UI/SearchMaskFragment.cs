@@ -77,8 +77,8 @@ namespace job.Droid.UI
 
           
 
-            TitleTextView = (TextView)ret.FindViewById<TextView>(Resource.Id.TitleLabel);
-            HeaderLayout = (RelativeLayout)ret.FindViewById<RelativeLayout>(Resource.Id.HeaderLayout);
+            TitleTextView = ret.FindViewById<TextView>(Resource.Id.TitleLabel);
+            HeaderLayout = ret.FindViewById<RelativeLayout>(Resource.Id.HeaderLayout);
 
             LandscapePopup = mainActivity.GetLandscapePopup();
             PortraitPopup = mainActivity.GetPortraitPopup();
@@ -117,7 +117,7 @@ namespace job.Droid.UI
         //Checks how many times the user already opened the app
         private int getAppOpenedCount()
         {
-            var prefs = Activity.GetSharedPreferences("cysadex", 0);
+            var prefs = Activity.GetSharedPreferences("cysadex", FileCreationMode.Private);
             int appOpenedCount = prefs.GetInt("app_opened_counter", 0);
             return appOpenedCount;
         }
@@ -221,8 +221,8 @@ namespace job.Droid.UI
                     SavePopupShown();
 
                     //Hide popups after 5 seconds
-                    Handler statusTextAnimatorHandler = new Handler();
-                    statusTextAnimatorHandler.PostDelayed(HidePopups, 5000);
+                    Handler hidePopupsHandler = new Handler();
+                    hidePopupsHandler.PostDelayed(HidePopups, 5000);
 
                     popupView.Click += (a, c) =>
                     {
@@ -235,7 +235,7 @@ namespace job.Droid.UI
 
         public void SavePopupShown()
         {
-            var prefs = Activity.GetSharedPreferences("cysadex", 0);
+            var prefs = Activity.GetSharedPreferences("cysadex", FileCreationMode.Private);
             var editor = prefs.Edit();
             editor.PutBoolean("popup", true);
             editor.Commit();
@@ -243,14 +243,14 @@ namespace job.Droid.UI
 
         public bool UserAlreadyPresentedRating()
         {            
-            var prefs = Activity.GetSharedPreferences("cysadex", 0);
+            var prefs = Activity.GetSharedPreferences("cysadex", FileCreationMode.Private);
             bool ratingDialogShown = prefs.GetBoolean("presented_rating", false);
             return ratingDialogShown;
         }
 
         public void UserPresentedRating(bool presented)
         {
-            var prefs = Activity.GetSharedPreferences("cysadex", 0);
+            var prefs = Activity.GetSharedPreferences("cysadex", FileCreationMode.Private);
             var editor = prefs.Edit();
             editor.PutBoolean("presented_rating", presented);
             editor.Commit();
@@ -258,7 +258,7 @@ namespace job.Droid.UI
 
         public bool PopupAlreadyShown()
         {
-            var prefs = Activity.GetSharedPreferences("cysadex", 0);
+            var prefs = Activity.GetSharedPreferences("cysadex", FileCreationMode.Private);
             bool alreadyShown = prefs.GetBoolean("popup", false);
             return alreadyShown;
         }
@@ -509,37 +509,37 @@ namespace job.Droid.UI
                 
                 System.Text.StringBuilder jobNameConcat = new System.Text.StringBuilder();
 
-                int tmpCounter = 0;
-                string title2;
-                int indexOfSecondBlank = 0;
+                int jobCounter = 0;
+                string title;
+                int indexOfFirstBlank = 0;
 
                 foreach (Job job in Jobmanager.GetOrderedSearchResults().ToList())
                 {
-                    title2 = job.Title;
+                    title = job.Title;
 
-                    indexOfSecondBlank = title2.IndexOf(" ");
-                    if (indexOfSecondBlank != -1)
+                    indexOfFirstBlank = title.IndexOf(" ");
+                    if (indexOfFirstBlank != -1)
                     {
-                        title2 = "<b>" + title2.Substring(0, indexOfSecondBlank) + "</b>" + " " + title2.Substring(indexOfSecondBlank + 1);
+                        title = "<b>" + title.Substring(0, indexOfFirstBlank) + "</b>" + " " + title.Substring(indexOfFirstBlank + 1);
 
                     }
                     else
                     {
-                        title2 = "<b>" + title2 + "</b>";
+                        title = "<b>" + title + "</b>";
                     }
-                    tmpCounter = tmpCounter + 1;
+                    jobCounter = jobCounter + 1;
 
-                    if (tmpCounter == Jobmanager.GetOrderedSearchResults().Count && tmpCounter <= 10)
+                    if (jobCounter == Jobmanager.GetOrderedSearchResults().Count && jobCounter <= 10)
                     {
-                        jobNameConcat.AppendLine(title2);
+                        jobNameConcat.AppendLine(title);
                     }
                     else
                     {
-                        jobNameConcat.AppendLine(title2);
+                        jobNameConcat.AppendLine(title);
                         jobNameConcat.AppendLine(", ");
                     }
 
-                    if (tmpCounter > 10)
+                    if (jobCounter > 10)
                     {
                         break;
 
@@ -594,7 +594,7 @@ namespace job.Droid.UI
             {
                 bool isCurrentlyLoading = Jobmanager.IsCurrentlyLoading || WillLoadJobs;
                 bool hasLoadedJobs = Jobmanager.GetOrderedSearchResults().Count > 0;
-                bool lastRequestSuccessful = !Jobmanager.LastRequestSuccessful;
+                bool lastRequestFailed = !Jobmanager.LastRequestSuccessful;
                 int numNewJobs = Jobmanager.CurrentFound;
 
 
@@ -607,7 +607,7 @@ namespace job.Droid.UI
                     statusTextResourceId = Resource.String.loading;
 
                 }
-                else if (lastRequestSuccessful && !hasLoadedJobs)
+                else if (lastRequestFailed && !hasLoadedJobs)
                 {
                     statusTextResourceId = Resource.String.no_connection;
 
@@ -698,7 +698,7 @@ namespace job.Droid.UI
                 }
 
                 ProgressBar.Visibility = isCurrentlyLoading ? ViewStates.Visible : ViewStates.Gone;
-                StatusIcon.Visibility = (!isCurrentlyLoading && lastRequestSuccessful && !hasLoadedJobs) ? ViewStates.Visible : ViewStates.Invisible;
+                StatusIcon.Visibility = (!isCurrentlyLoading && lastRequestFailed && !hasLoadedJobs) ? ViewStates.Visible : ViewStates.Invisible;
             }
 
 

@@ -58,7 +58,7 @@ namespace job.Droid.UI
 		private ImageButton clearMapButton;
 		private CustomEditText PlaceTextView;
 		private double defaultLat = 50.11055555555;
-		private double defautlLong = 10.21728515625;
+		private double defaultLong = 10.21728515625;
 		private CysaDex.Core.Services.APILocationService LocationService;
 		private List<CysaDex.Core.Services.APILocationServiceResultItem> LastRetrievedLocations;
 		private ImageButton SearchButtonMap;
@@ -89,14 +89,14 @@ namespace job.Droid.UI
 		private LinearLayout expandMapView;
 		private TextView newJobsTextView;
 		private LinearLayout newJobsFoundLayout;
-		private TextView notificationsActivitedTextView;
+		private TextView notificationsActivatedTextView;
 		private TextView NotificationExplanationTextView;
 		private RelativeLayout notificationsTextHolder;
 		private View dividerView;
 		private int amountNewJobs;
 		private TextView notificationStateTextView;
 		private ImageView imageViewIndicatorNotifications;
-		private int notifcationNumber;
+		private int notificationNumber;
 
 		public static SearchMaskSkillLevelFragment NewInstance()
 		{
@@ -142,7 +142,7 @@ namespace job.Droid.UI
 			{
 				this.newJobsClicked();
 			};
-			notificationsActivitedTextView = view.FindViewById<TextView>(Resource.Id.notificationsActivatedTextView);
+			notificationsActivatedTextView = view.FindViewById<TextView>(Resource.Id.notificationsActivatedTextView);
 			notificationCheckBox = view.FindViewById<CheckBox>(Resource.Id.notificationActivatedCheckBox);
 			notificationCheckBox.Checked = Settings.Instance(Activity.ApplicationContext).RemoteNotificationsEnabled();
 			notificationCheckBox.Click += (a, c) =>
@@ -196,8 +196,7 @@ namespace job.Droid.UI
 			if (Resources.GetBoolean(Resource.Boolean.isTablet))
 			{
 				HeaderLayout.Visibility = ViewStates.Visible;
-				TextView exSkillTextView = view.FindViewById<TextView>(Resource.Id.sampleTextView);
-				this.exampleTextViewSkill = exSkillTextView;
+				this.exampleTextViewSkill = view.FindViewById<TextView>(Resource.Id.sampleTextView);
 
 			}
 
@@ -245,8 +244,7 @@ namespace job.Droid.UI
 			if (Resources.GetBoolean(Resource.Boolean.isTablet))
 			{
 				HeaderLayout.Visibility = ViewStates.Visible;
-				TextView exDepTextView = view.FindViewById<TextView>(Resource.Id.sampleTextViewDepartments);
-				this.exampleTextViewDepartment = exDepTextView;
+				this.exampleTextViewDepartment = view.FindViewById<TextView>(Resource.Id.sampleTextViewDepartments);
 
 			}
 
@@ -324,8 +322,7 @@ namespace job.Droid.UI
             view.FindViewById<TextView>(Resource.Id.activateNotificationsTextView).SetTypeface(FontLoader.Instance(Activity).Medium, TypefaceStyle.Normal);
             NotificationExplanationTextView = view.FindViewById<TextView>(Resource.Id.notificationExplanationTextView);
             this.searchSentenceTextView = NotificationExplanationTextView;
-            LinearLayout explanationViewHolder = view.FindViewById<LinearLayout>(Resource.Id.explanationViewHolder);
-			this.explanationViewHolder = explanationViewHolder;
+            this.explanationViewHolder = view.FindViewById<LinearLayout>(Resource.Id.explanationViewHolder);
 			this.UpdateSearchSentence(this.SearchSettings().FormattedSearchSentence);
 
 		}
@@ -366,7 +363,7 @@ namespace job.Droid.UI
 
 		private void DeleteSearchSettings()
 		{
-			AlertDialog.Builder builder1 = new AlertDialog.Builder(Activity)
+			AlertDialog.Builder builder = new AlertDialog.Builder(Activity)
 				.SetMessage(Resource.String.dialogDeleteSearchSettings)
 				.SetPositiveButton(Resource.String.dialogDeleteYes, (object sender, DialogClickEventArgs args) =>
 				{
@@ -385,8 +382,8 @@ namespace job.Droid.UI
 				})
 			.SetNegativeButton(Resource.String.dialogCancel, (object sender, DialogClickEventArgs args) => { })
 			.SetTitle(Resource.String.dialogDeleteSearchSettingsHeader);
-			builder1.Create();
-			builder1.Show();
+			builder.Create();
+			builder.Show();
 		}
 
 		private void ActivateNotificationButtonClicked()
@@ -396,7 +393,7 @@ namespace job.Droid.UI
 
 			dividerView.Visibility = ViewStates.Visible;
 			newJobsFoundLayout.Visibility = ViewStates.Visible;
-			notificationsActivitedTextView.Visibility = ViewStates.Visible;
+			notificationsActivatedTextView.Visibility = ViewStates.Visible;
 			NotificationExplanationTextView.Visibility = ViewStates.Visible;
 			notificationsTextHolder.Visibility = ViewStates.Gone;
 			notificationStateTextView.Text = Activity.Resources.GetString(Resource.String.notificationStateTextActivated);
@@ -561,7 +558,7 @@ namespace job.Droid.UI
 
 		private CameraPosition DefaultCameraPosition()
 		{
-			LatLng pos = new LatLng(defaultLat, defautlLong);
+			LatLng pos = new LatLng(defaultLat, defaultLong);
 			if (this.SearchSettings().Location != null && this.SearchSettings().Location.Latitude > 0f)
 			{
 				pos = new LatLng(this.SearchSettings().Location.Latitude, this.SearchSettings().Location.Longitude);
@@ -589,8 +586,8 @@ namespace job.Droid.UI
 				return false;
 			}
 
-			float kmPerLatMile = 111;
-			float radius = this.SearchSettings().SearchRadius / kmPerLatMile;
+			float kmPerDegreeLatitude = 111;
+			float radius = this.SearchSettings().SearchRadius / kmPerDegreeLatitude;
 
 			LatLng southwest = new LatLng(this.SearchSettings().Location.Latitude - radius, this.SearchSettings().Location.Longitude - radius);
 			LatLng northeast = new LatLng(this.SearchSettings().Location.Latitude + radius, this.SearchSettings().Location.Longitude + radius);
@@ -615,8 +612,7 @@ namespace job.Droid.UI
 		{
 			LatLngBounds bounds = this.map.Projection.VisibleRegion.LatLngBounds;
 			double lat = Math.Abs(bounds.Northeast.Latitude - bounds.Southwest.Latitude);
-			double latMiles = lat * 111;
-			double result = latMiles;
+			double result = lat * 111;
 
 			result = result / 2;
 			if (result < 50)
@@ -666,7 +662,7 @@ namespace job.Droid.UI
 		void CheckPermissions()
 		{
 			// Early API didn't require checking permissions
-			if ((int)Build.VERSION.SdkInt < 23)
+			if (Build.VERSION.SdkInt < BuildVersionCodes.M)
 			{
 				this.map.MyLocationEnabled = true;
 				return;
@@ -812,7 +808,7 @@ namespace job.Droid.UI
 		{
 			this.SearchSettings().Location = null;
 			this.overrideHint = false;
-			LatLng latlng = new LatLng(defaultLat, defautlLong);
+			LatLng latlng = new LatLng(defaultLat, defaultLong);
 			this.map.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(latlng, 5));
 			this.NotifySettingsChanged();
 		}
@@ -1009,13 +1005,13 @@ namespace job.Droid.UI
 
 		void loadLocationHistory()
 		{
-			List<string> _keywordsSuggestions = new List<string>();
+			List<string> locationHistory = new List<string>();
 			ISharedPreferences prefs = Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(Activity);
 			ICollection<string> locationPrefs = prefs.GetStringSet("searchLocation", new List<string>());
-			_keywordsSuggestions.AddRange(locationPrefs);
+			locationHistory.AddRange(locationPrefs);
 			Activity.RunOnUiThread(() =>
 			{
-				ArrayAdapter<string> suggestionAdapter = new ArrayAdapter<string>(Activity, Resource.Layout.simple_dropdown_item_1line, _keywordsSuggestions);
+				ArrayAdapter<string> suggestionAdapter = new ArrayAdapter<string>(Activity, Resource.Layout.simple_dropdown_item_1line, locationHistory);
 				PlaceTextView.Adapter = suggestionAdapter;
 				PlaceTextView.ShowDropDown();
 			});
@@ -1369,14 +1365,14 @@ namespace job.Droid.UI
 			foreach (View v in Buttons)
 			{
 				SkillButtonHolder holder = v.Tag as SkillButtonHolder;
-				holder.button.Click -= new EventHandler(ButtonClicked);
+				holder.button.Click -= ButtonClicked;
 			}
 			Buttons.Clear();
 
 			foreach (View v in departmentButtons)
 			{
-				DepartmentButtonHolder holder2 = v.Tag as DepartmentButtonHolder;
-				holder2.button.Click -= new EventHandler(DepartmentButtonClicked);
+				DepartmentButtonHolder departmentHolder = v.Tag as DepartmentButtonHolder;
+				departmentHolder.button.Click -= DepartmentButtonClicked;
 			}
 			departmentButtons.Clear();
 
@@ -1516,7 +1512,7 @@ namespace job.Droid.UI
 			foreach (View v in departmentButtons)
 			{
 				DepartmentButtonHolder holder = v.Tag as DepartmentButtonHolder;
-				holder.button.Click += new EventHandler(DepartmentButtonClicked);
+				holder.button.Click += DepartmentButtonClicked;
 			}
 		}
 
@@ -1525,7 +1521,7 @@ namespace job.Droid.UI
 			foreach (View v in Buttons)
 			{
 				SkillButtonHolder holder = v.Tag as SkillButtonHolder;
-				holder.button.Click += new EventHandler(ButtonClicked);
+				holder.button.Click += ButtonClicked;
 			}
 		}
 
@@ -1686,12 +1682,12 @@ namespace job.Droid.UI
 			ManagerProvider.JobManager().NotificationNumberRequestCompleted -= NotificationNumberRequestCompleted;
 			if (eventArgs.status == CysaDex.Core.Services.APIJobServiceResultStatus.OK)
 			{
-				notifcationNumber = eventArgs.results.Count;
-				setCurrentAmountOfNewJobs(notifcationNumber);
+				notificationNumber = eventArgs.results.Count;
+				setCurrentAmountOfNewJobs(notificationNumber);
 			}
 			else
 			{
-				setCurrentAmountOfNewJobs(notifcationNumber);
+				setCurrentAmountOfNewJobs(notificationNumber);
 			}
 		}
 
@@ -1737,7 +1733,7 @@ namespace job.Droid.UI
 				dividerView.Visibility = ViewStates.Visible;
 				NotificationExplanationTextView.Visibility = ViewStates.Visible;
 				newJobsFoundLayout.Visibility = ViewStates.Visible;
-				notificationsActivitedTextView.Visibility = ViewStates.Gone;
+				notificationsActivatedTextView.Visibility = ViewStates.Gone;
 				notificationsTextHolder.Visibility = ViewStates.Visible;
 				imageViewIndicatorNotifications.Visibility = ViewStates.Visible;
 				ManagerProvider.JobManager().NotificationNumberRequestCompleted += NotificationNumberRequestCompleted;

@@ -50,10 +50,10 @@ namespace job.Droid.UI
         //Just a "default" value for beginning...
         private int lastPage = -1;
 
-        public SearchMaskViewController(MainActivity a, Bundle savedInstanceState) : base(a, savedInstanceState)
+        public SearchMaskViewController(MainActivity activity, Bundle savedInstanceState) : base(activity, savedInstanceState)
         {
-            mainActivity = a;
-            ViewPager = a.FindViewById<ViewPager>(Resource.Id.SearchMaskPager);
+            mainActivity = activity;
+            ViewPager = activity.FindViewById<ViewPager>(Resource.Id.SearchMaskPager);
 
             PagerAdapter = new SearchMaskFragmentPagerAdapter(Activity.FragmentManager);
 
@@ -102,9 +102,9 @@ namespace job.Droid.UI
 
         private void updateLastScreen()
         {
-            var prefs = Activity.GetSharedPreferences(Prefs.Global, 0);
+            var prefs = Activity.GetSharedPreferences(Prefs.Global, FileCreationMode.Private);
             var prefEditor = prefs.Edit();
-            prefEditor.PutInt(Prefs.KeyLastScreen, 0);
+            prefEditor.PutInt(Prefs.KeyLastScreen, (int)KeyLastScreenValue.SearchMask);
             prefEditor.Apply();
 
 
@@ -113,7 +113,7 @@ namespace job.Droid.UI
         private void UpdateSharedPrefs()
         {
 
-            var prefs = Activity.GetSharedPreferences(Prefs.Global, 0);
+            var prefs = Activity.GetSharedPreferences(Prefs.Global, FileCreationMode.Private);
             var prefEditor = prefs.Edit();
             prefEditor.PutInt(Prefs.KeySearchMask, ViewPager.CurrentItem);
             prefEditor.Apply();
@@ -122,7 +122,7 @@ namespace job.Droid.UI
         private void LoadSharedPrefs()
         {
 
-            var prefs = Activity.GetSharedPreferences(Prefs.Global, 0);
+            var prefs = Activity.GetSharedPreferences(Prefs.Global, FileCreationMode.Private);
             int restoreSearchMask = prefs.GetInt(Prefs.KeySearchMask, 0);
 
             if (restoreSearchMask > 0)
@@ -167,7 +167,7 @@ namespace job.Droid.UI
 
         private void HideKeyboard()
         {
-            ((InputMethodManager)Activity.GetSystemService ("input_method")).HideSoftInputFromWindow(ViewPager.WindowToken, 0);
+            ((InputMethodManager)Activity.GetSystemService (Context.InputMethodService)).HideSoftInputFromWindow(ViewPager.WindowToken, HideSoftInputFlags.None);
         }
 
         void UpdateButtons()
@@ -206,8 +206,7 @@ namespace job.Droid.UI
             intent.PutExtra("notification", false);
             Activity.StartActivity(intent);
 
-            var trackingService = TrackingService.Instance();
-            trackingService.TrackEvent(Resource.String.AnalyticsCategorySearch, Resource.String.AnalyticsActionButtonTap, GenerateTrackingStringFromSearchSettings());
+            TrackingService.Instance().TrackEvent(Resource.String.AnalyticsCategorySearch, Resource.String.AnalyticsActionButtonTap, GenerateTrackingStringFromSearchSettings());
 
         }
 
