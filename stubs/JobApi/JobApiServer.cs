@@ -21,9 +21,7 @@ public class JobApiServer
     {
         public Dictionary<string, string> Profile = new();
         public bool Active;
-        public string PushId, DeviceType, Version;
         public int Triggered;
-        public string LastDelay;
     }
 
     readonly object sync = new();
@@ -118,7 +116,7 @@ public class JobApiServer
                 ("GET", "/deleted") => Deleted(p),
                 ("GET", "/keywords") => (200, Keywords(p)),
                 ("GET", "/cities") => (200, Cities(p)),
-                ("GET", "/status") => ApiGone ? (410, "{\"status\":\"gone\"}") : (200, "{\"status\":\"ok\"}"),
+                ("GET", "/status") => ApiGone ? (410, "{\"status\":\"gone\"}") : (200, Ok),
                 ("POST", "/addpush") => Post(body, AddPush),
                 ("POST", "/pushstatus") => Post(body, PushStatus),
                 ("POST", "/triggerpush") => Post(body, TriggerPush),
@@ -257,9 +255,9 @@ public class JobApiServer
         else if (Dbl(p, "lat") is double lat && Dbl(p, "lon") is double lon)
             sb.Append(radius != null ? $" im Umkreis von {radius} km um " : " in der Nähe von ")
               .Append(lat.ToString("0.00", Inv)).Append(", ").Append(lon.ToString("0.00", Inv));
-        int nt = IntList(Get(p, "target"))?.Count ?? 0, nr = IntList(Get(p, "range"))?.Count ?? 0;
-        if (nt > 0) sb.Append(nt == 1 ? " für 1 Zielgruppe" : $" für {nt} Zielgruppen");
-        if (nr > 0) sb.Append(nr == 1 ? " in 1 Fachbereich" : $" in {nr} Fachbereichen");
+        int targetCount = IntList(Get(p, "target"))?.Count ?? 0, rangeCount = IntList(Get(p, "range"))?.Count ?? 0;
+        if (targetCount > 0) sb.Append(targetCount == 1 ? " für 1 Zielgruppe" : $" für {targetCount} Zielgruppen");
+        if (rangeCount > 0) sb.Append(rangeCount == 1 ? " in 1 Fachbereich" : $" in {rangeCount} Fachbereichen");
         return sb.Length == 4 ? "Alle Jobs" : sb.ToString();
     }
 
@@ -335,7 +333,7 @@ public class JobApiServer
     {
         string id = Get(b, "device");
         if (id == null) return (400, "{\"error\":\"device missing\"}");
-        var d = new Device { Active = true, PushId = Get(b, "pushid"), DeviceType = Get(b, "devicetype"), Version = Get(b, "version") };
+        var d = new Device { Active = true };
         foreach (string k in ProfileKeys)
             if (Get(b, k) is string v) d.Profile[k] = v;
         lock (sync) devices[id] = d;
@@ -358,8 +356,6 @@ public class JobApiServer
         {
             if (Get(b, "device") is not string id || !devices.TryGetValue(id, out var d) || !d.Active) return (404, Unknown);
             d.Triggered++;
-            d.LastDelay = Get(b, "delay");
-            if (Get(b, "pushid") is string pid) d.PushId = pid;
             return (200, new JsonObject { ["status"] = "ok", ["triggered"] = d.Triggered }.ToJsonString(Opts));
         }
     }
