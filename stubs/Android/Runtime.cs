@@ -90,7 +90,7 @@ namespace Android.Runtime
 		}
 
 		// A new process of the app: its application, then its launcher activity with the intent
-		public static AndroidHost Launch(string appDir, string dataDir, Intent launchIntent = null)
+		public static AndroidHost Launch(string appDir, string dataDir)
 		{
 			Current?.Kill();
 			var host = new AndroidHost(appDir, dataDir);
@@ -99,7 +99,7 @@ namespace Android.Runtime
 			host.App = app != null ? (Application)New(app, IntPtr.Zero, JniHandleOwnership.DoNotTransfer) : new Application(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
 			Application.Context = host.App;
 			host.App.OnCreate();
-			var intent = launchIntent ?? new Intent(Intent.ActionMain);
+			var intent = new Intent(Intent.ActionMain);
 			intent.Component = types.First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
 			host.StartActivity(intent);
 			host.Pump();
@@ -384,7 +384,7 @@ namespace Android.Runtime
 			Pump();
 		}
 
-		public void PressDialogButton(int which) { (Dialog() ?? throw new InvalidOperationException("no dialog on the screen")).Press(which); Pump(); }
+		public void PressDialogButton(DialogButtonType which) { (Dialog() ?? throw new InvalidOperationException("no dialog on the screen")).Press((int)which); Pump(); }
 
 		// The dialog on the screen: the last one shown over the top activity
 		AlertDialog Dialog() => Dialogs.LastOrDefault(d => d.Context == TopActivity || d.Context is not Activity);

@@ -56,7 +56,7 @@ namespace Device
 				case "swipe": host.Swipe(w[1], int.Parse(w[2])); break;
 				case "back": host.Back(); break;
 				case "wait": host.Pump(int.Parse(w[1])); break;
-				case "dialog": host.PressDialogButton(w[1] == "positive" ? -1 : w[1] == "negative" ? -2 : -3); break;
+				case "dialog": host.PressDialogButton(w[1] == "positive" ? DialogButtonType.Positive : w[1] == "negative" ? DialogButtonType.Negative : DialogButtonType.Neutral); break;
 				case "push": host.DeliverPush(int.Parse(w[1]), rest.Split(';').Select(t => t.Trim()).Where(t => t.Length > 0).ToArray()); break;
 				case "notification": host.TapNotification(int.Parse(w[1])); break;
 				case "action": host.TapNotificationAction(int.Parse(w[1]), int.Parse(w[2])); break;

@@ -1,3 +1,4 @@
+using Android.Content;
 using Xunit;
 
 namespace AppTests
@@ -52,7 +53,7 @@ namespace AppTests
             Assert.Equal("Lieblingsjobs aktualisiert", host.Dialogs[0].Title);
             Assert.Equal("Einige Lieblingsjobs sind nicht mehr verfügbar und wurden entfernt.", host.Dialogs[0].Message);
             Assert.StartsWith("Ingenieur Fahrzeugtechnik", phone.Text("job_title_textview[0]"));
-            host.PressDialogButton(-1);
+            host.PressDialogButton(DialogButtonType.Positive);
 
             // the favourites screen opened again: only the new one answers the validation
             host.Back();
@@ -62,7 +63,7 @@ namespace AppTests
             host.Pump(200);
             Assert.Single(host.Dialogs);
             Assert.StartsWith("Softwareentwickler Embedded Systems", phone.Text("job_title_textview[0]"));
-            host.PressDialogButton(-1);
+            host.PressDialogButton(DialogButtonType.Positive);
 
             host.Tap("jobs_favorite_imageButton[0]"); // the last one unstarred in the favourites list
             phone.Until(() => phone.Text("titleView") == "Noch keine Lieblingsjobs");

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Json;
 using System.Linq;
-using Android.Content;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
@@ -30,9 +29,9 @@ namespace AppTests
         }
 
         // Starts the app at its launcher (a new process) and waits until its first screen has settled
-        public AndroidHost Start(Intent intent = null)
+        public AndroidHost Start()
         {
-            Host = AndroidHost.Launch(AppContext.BaseDirectory, DataDir, intent);
+            Host = AndroidHost.Launch(AppContext.BaseDirectory, DataDir);
             Host.Pump(1500);
             return Host;
         }

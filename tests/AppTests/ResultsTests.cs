@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
+using Android.Content;
 using Android.Widget;
 using Xunit;
 
@@ -129,7 +130,7 @@ namespace AppTests
             foreach (var id in new[] { "ShareImage", "ShowMapsButton", "MapsContactItem", "MailContactItem", "CallContactItem", "ApplyOnlineItem", "AddContactItem", "PDFItem" })
                 host.Tap(id);
             Assert.Equal("Stellenanzeige als PDF", host.Dialogs.Last().Title);
-            host.PressDialogButton(-1);
+            host.PressDialogButton(DialogButtonType.Positive);
 
             Assert.Equal(new[]
             {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Json;
 using System.Linq;
+using Android.Content;
 using Android.Widget;
 using Xunit;
 
@@ -160,7 +161,7 @@ namespace AppTests
             Assert.True(phone.Shown("searchPhraseButtonClear"));
             host.Tap("delete_button_clear");
             Assert.Equal("Suche zurücksetzen", host.Dialogs.Last().Title);
-            host.PressDialogButton(-1);
+            host.PressDialogButton(DialogButtonType.Positive);
             phone.Until(() => phone.Requests("GET /search?q=&target=8,7,6,5&") == 2);
             var settings = phone.SavedSettings();
             Assert.Equal((4, 10), (settings["TargetGroups"].Count, settings["Departments"].Count));

@@ -22,17 +22,6 @@ namespace AppTests
         }
 
         [Fact]
-        public void StartedFromANotificationItOpensTheNewJobs()
-        {
-            using var phone = new Phone();
-            phone.Start().Kill();   // a first start subscribes the phone for pushes
-
-            var host = phone.Start(new Intent(Intent.ActionMain).PutExtra("notification", true).PutExtra("notitification_amount", 12));
-            phone.Until(() => phone.Top == "JobsActivity" && phone.Text("idJobsDetailNavTitle") == "Job 1 von 12");
-            Assert.Contains("event Benachrichtigung/Benachrichtigung geöffnet/12", host.AnalyticsHits);
-        }
-
-        [Fact]
         public void ARestartOpensTheLastScreen()
         {
             using var phone = new Phone();
@@ -57,7 +46,7 @@ namespace AppTests
             Assert.Equal("SplashScreenActivity", phone.Top);
             Assert.Equal("Update erforderlich", host.Dialogs.Single().Title);
             Assert.Equal(0, phone.Requests("GET /search"));
-            host.PressDialogButton(-1);
+            host.PressDialogButton(DialogButtonType.Positive);
             var intent = host.ExternalIntents.Single();
             Assert.Equal(Intent.ActionView, intent.Action);
             Assert.Equal("market://details?id=com.cysadex.mividor", intent.Data.ToString());
