@@ -20,6 +20,10 @@ namespace AppTests
             using var phone = new Phone();
             var host = phone.Start();
             var device = host.Prefs("prefs").GetString("id_key", "");
+            // the first start's count may be asked before its subscription arrives; the next start has both
+            phone.Until(() => phone.Server.IsSubscribed(device));
+            host.Kill();
+            host = phone.Start();
             phone.Until(() => phone.Text("newJobsTextView") == "12 neue Jobs");
 
             host.Tap("activateNotifications_button");
