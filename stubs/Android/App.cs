@@ -209,7 +209,6 @@ namespace Android.App
 
 		public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
 		public T FindFragmentById<T>(int id) where T : Fragment => (T)Added.LastOrDefault(f => f.ContainerId == id || f.View?.Id == id);
-		public Fragment FindFragmentByTag(string tag) => Added.LastOrDefault(f => f.Tag == tag);
 
 		// Fragments are as far as their activity: created -> views, started, resumed
 		int Target => activity.State == 0 ? 0 : activity.State + 1;

@@ -352,7 +352,7 @@ namespace Android.Content.Res
 		}
 		public string[] GetStringArray(int id)
 		{
-			var (k, name) = Name(id);
+			var (_, name) = Name(id);
 			return values.TryGetValue("array/" + name, out var v) && v is string[] a ? a : throw NotFound(id, "(array/" + name + ")");
 		}
 		public bool GetBoolean(int id) => bool.Parse(Value(id, "Boolean", "bool"));

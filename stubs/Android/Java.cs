@@ -9,7 +9,6 @@ namespace Java.Lang
 		public Object(IntPtr handle, Android.Runtime.JniHandleOwnership transfer) { }
 
 		public static implicit operator Object(bool value) => new Boxed(value);
-		public static implicit operator Object(string value) => value == null ? null : new Boxed(value);
 	}
 
 	// A .NET value seen as a Java object (Tag = false, adapter items)

@@ -57,7 +57,6 @@ namespace Android.OS
 
 		public Handler(Looper looper) { host = looper.Host; }
 
-		public bool Post(Action action) { host.Enqueue(action, 0, this); return true; }
 		public bool PostDelayed(Action action, long delayMillis) { host.Enqueue(action, delayMillis, this); return true; }
 		public void RemoveCallbacksAndMessages(Java.Lang.Object token) { host.RemoveMessages(this); }
 	}

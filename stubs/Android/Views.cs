@@ -217,7 +217,6 @@ namespace Android.Views
 
 		public ViewGroup(Context context) : base(context) { }
 		public ViewGroup(Context context, IAttributeSet attrs) : base(context, attrs) { }
-		public ViewGroup(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
 
 		public int ChildCount => children.Count;
 		public View GetChildAt(int index) => index >= 0 && index < children.Count ? children[index] : null;

@@ -109,9 +109,7 @@ namespace Android.Widget
 
 	public class Button : TextView
 	{
-		public Button(Context context) : base(context) { Clickable = true; }
 		public Button(Context context, IAttributeSet attrs) : base(context, attrs) { Clickable = true; }
-		public Button(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { Clickable = true; }
 	}
 
 	public class CompoundButton : Button

@@ -44,24 +44,24 @@ namespace Device
 			return 0;
 		}
 
-		static void Run(AndroidHost host, string[] w, string line)
+		static void Run(AndroidHost host, string[] words, string line)
 		{
-			string rest = w.Length > 2 ? line.Substring(line.IndexOf(w[1], w[0].Length, StringComparison.Ordinal) + w[1].Length).Trim() : "";
-			switch (w[0])
+			string rest = words.Length > 2 ? line.Substring(line.IndexOf(words[1], words[0].Length, StringComparison.Ordinal) + words[1].Length).Trim() : "";
+			switch (words[0])
 			{
-				case "tap": host.Tap(w[1]); break;
-				case "type": host.TypeText(w[1], rest); break;
-				case "done": host.PressDone(w[1]); break;
-				case "pick": host.PickItem(w[1], int.Parse(w[2])); break;
-				case "swipe": host.Swipe(w[1], int.Parse(w[2])); break;
+				case "tap": host.Tap(words[1]); break;
+				case "type": host.TypeText(words[1], rest); break;
+				case "done": host.PressDone(words[1]); break;
+				case "pick": host.PickItem(words[1], int.Parse(words[2])); break;
+				case "swipe": host.Swipe(words[1], int.Parse(words[2])); break;
 				case "back": host.Back(); break;
-				case "wait": host.Pump(int.Parse(w[1])); break;
-				case "dialog": host.PressDialogButton(w[1] == "positive" ? DialogButtonType.Positive : w[1] == "negative" ? DialogButtonType.Negative : DialogButtonType.Neutral); break;
-				case "push": host.DeliverPush(int.Parse(w[1]), rest.Split(';').Select(t => t.Trim()).Where(t => t.Length > 0).ToArray()); break;
-				case "notification": host.TapNotification(int.Parse(w[1])); break;
-				case "action": host.TapNotificationAction(int.Parse(w[1]), int.Parse(w[2])); break;
-				case "gps": host.SetGps(Number(w[1]), Number(w[2])); break;
-				case "drag": host.DragMap(Number(w[1]), Number(w[2]), (float)Number(w[3])); break;
+				case "wait": host.Pump(int.Parse(words[1])); break;
+				case "dialog": host.PressDialogButton(words[1] == "positive" ? DialogButtonType.Positive : words[1] == "negative" ? DialogButtonType.Negative : DialogButtonType.Neutral); break;
+				case "push": host.DeliverPush(int.Parse(words[1]), rest.Split(';').Select(t => t.Trim()).Where(t => t.Length > 0).ToArray()); break;
+				case "notification": host.TapNotification(int.Parse(words[1])); break;
+				case "action": host.TapNotificationAction(int.Parse(words[1]), int.Parse(words[2])); break;
+				case "gps": host.SetGps(Number(words[1]), Number(words[2])); break;
+				case "drag": host.DragMap(Number(words[1]), Number(words[2]), (float)Number(words[3])); break;
 				case "screen": break;
 				default: Console.WriteLine(Help); break;
 			}
