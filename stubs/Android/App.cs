@@ -169,7 +169,6 @@ namespace Android.App
 		public Activity Activity { get; internal set; }
 		public View View { get; internal set; }
 		public Bundle Arguments { get; set; }
-		public string Tag { get; internal set; }
 		public FragmentManager FragmentManager { get; internal set; }
 		public virtual bool UserVisibleHint { get; set; } = true;
 		public Resources Resources => Activity?.Resources ?? throw new Java.Lang.RuntimeException("Fragment " + GetType().Name + " not attached to Activity");
@@ -214,12 +213,11 @@ namespace Android.App
 		int Target => activity.State == 0 ? 0 : activity.State + 1;
 		internal void MoveAll() { foreach (var f in Added.ToList()) Move(f, Target); }
 
-		internal void Add(Fragment f, int containerId, string tag)
+		internal void Add(Fragment f, int containerId)
 		{
 			if (Added.Contains(f))
 				throw new Java.Lang.RuntimeException("Fragment already added: " + f.GetType().Name);
 			f.ContainerId = containerId;
-			f.Tag = tag;
 			Added.Add(f);
 			Move(f, Target);
 		}
@@ -292,7 +290,7 @@ namespace Android.App
 		internal FragmentTransaction(FragmentManager manager) { this.manager = manager; }
 
 		public FragmentTransaction Add(int containerViewId, Fragment fragment) => Add(containerViewId, fragment, null);
-		public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) { ops.Add(() => manager.Add(fragment, containerViewId, tag)); return this; }
+		public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) { ops.Add(() => manager.Add(fragment, containerViewId)); return this; }
 		public FragmentTransaction Remove(Fragment fragment) { ops.Add(() => manager.Remove(fragment)); return this; }
 
 		public FragmentTransaction Replace(int containerViewId, Fragment fragment)
@@ -301,7 +299,7 @@ namespace Android.App
 			{
 				foreach (var f in manager.Added.Where(f => f.ContainerId == containerViewId).ToList())
 					manager.Remove(f);
-				manager.Add(fragment, containerViewId, null);
+				manager.Add(fragment, containerViewId);
 			});
 			return this;
 		}
