@@ -35,7 +35,8 @@ namespace CoreTests
             Assert.Equal("München", settings.Location.GetExpandedName());
 
             db.ProfileRepository.SaveItem(new Profile { Name = "alt", CreatedDate = new DateTime(2020, 1, 1) });
-            db.ProfileRepository.SaveItem(new Profile { Name = "neu", CreatedDate = new DateTime(2024, 1, 1) });
+            int id = db.ProfileRepository.SaveItem(new Profile { Name = "neu", CreatedDate = new DateTime(2024, 1, 1) });
+            Assert.Equal("neu", db.ProfileRepository.GetItem(id).Name);
             Assert.Equal(new[] { "neu", "alt" }, db.ProfileRepository.GetOrderedItems().Select(p => p.Name));
 
             db.ClearAllData();

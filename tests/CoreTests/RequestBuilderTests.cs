@@ -52,6 +52,8 @@ namespace CoreTests
             Assert.Equal("13.25", map["lon"]);
             Assert.Equal("{\"q\":\"\",\"target\":\"5,6\",\"range\":\"8,10\",\"lat\":\"52.5\",\"lon\":\"13.25\",\"radius\":\"100\"}", builder.Json(request));
             Assert.Empty(builder.RequestMap(null));
+            request.SearchPhrase = "C\\C++ \"Embedded\"";
+            Assert.Equal(request.SearchPhrase, (string)System.Json.JsonValue.Parse(builder.Json(request))["q"]);
         }
     }
 }

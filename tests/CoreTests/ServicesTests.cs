@@ -37,7 +37,9 @@ namespace CoreTests
             });
             Assert.Contains("Ingenieur", sentence);
 
-            Completed(manager, () => manager.LoadJobs(new SearchSettings()));
+            // a second load while the first is in flight replaces it: the first one does not answer
+            Completed(manager, () => { manager.LoadJobs(new SearchSettings()); manager.LoadJobs(new SearchSettings()); });
+            Assert.True(manager.LastRequestSuccessful);
             Assert.Equal(30, manager.CurrentFound);
             Assert.Equal(10, manager.GetOrderedSearchResults().Count);
             while (manager.WillLoadMoreJobs())
@@ -127,6 +129,23 @@ namespace CoreTests
                 server.Stop();
                 CoreEnvironment.Restore();
             }
+        }
+
+        [Fact]
+        public void AFavouriteFoundAgainKeepsItsPlace()
+        {
+            CoreEnvironment.Brand(AppName.mividor);
+            var manager = ManagerProvider.JobManager();
+            Completed(manager, () => manager.LoadJobs(new SearchSettings()));
+            var results = manager.GetOrderedSearchResults();
+            manager.AddJobToFavorites(results.First(j => j.RemoteID == 1002));
+            Thread.Sleep(20);
+            manager.AddJobToFavorites(results.First(j => j.RemoteID == 1001));
+
+            Completed(manager, () => manager.LoadJobs(new SearchSettings { SearchPhrase = "Vertriebsmitarbeiter" }));
+            ManagerProvider.Reset();
+
+            Assert.Equal(new[] { 1001, 1002 }, ManagerProvider.JobManager().GetOrderedFavorites().Select(j => j.RemoteID));
         }
 
         [Fact]
@@ -236,6 +255,7 @@ namespace CoreTests
             Assert.All(newJobs.results, j => Assert.True(DateTime.Now - j.CreatedOnServer < TimeSpan.FromDays(1)));
             Assert.Contains(CoreEnvironment.Server.Requests, r => r.StartsWith("POST /addpush") && r.Contains("\"range\":\"8\""));
             Assert.Equal(1, CoreEnvironment.Server.TriggeredCount("core-device"));
+            Assert.Contains(CoreEnvironment.Server.Requests, r => r.StartsWith("POST /triggerpush") && r.Contains("\"push_jobs_newer_than\":\"2015-12-12 10:00:00\""));
             Assert.False(CoreEnvironment.Server.IsSubscribed("core-device"));
         }
     }

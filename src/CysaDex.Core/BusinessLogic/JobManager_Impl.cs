@@ -35,6 +35,8 @@ namespace CysaDex.Core.BusinessLogic
     public event EventHandler<PublishSearchSettingsEventArgs> PublishSearchSettingsEventCompleted;
 
         private System.Timers.Timer retryTimer;
+        // The retry timer loads on a pool thread: it and the user's loads take turns
+        private readonly object loadLock = new object();
         private List<Job> favoritesCache;
         private List<Job> resultsCache;
         private JobRepository JobRepository;
@@ -80,7 +82,8 @@ namespace CysaDex.Core.BusinessLogic
         
         public void LoadJobs(SearchSettings searchSettings)
     {
-
+        lock (loadLock)
+        {
 
         this.CancelRetryTimer();
             this.ResetSearchResults();
@@ -88,6 +91,7 @@ namespace CysaDex.Core.BusinessLogic
             // Der BackendServer startet mit einem Offset von 1
             CurrentOffset = 1;
             LoadJobs(searchSettings, CurrentOffset);
+        }
     }
 
     public void Reload()
@@ -97,6 +101,8 @@ namespace CysaDex.Core.BusinessLogic
 
     public void LoadMoreJobs()
     {
+        lock (loadLock)
+        {
             if (ApiService.Working == true || IsCurrentlyLoading)
             {
                 return;
@@ -109,6 +115,7 @@ namespace CysaDex.Core.BusinessLogic
             
             CancelRetryTimer();
             LoadJobs(CurrentSearchSettings, CurrentOffset);
+        }
         }
 
     public bool WillLoadMoreJobs()
@@ -137,7 +144,14 @@ namespace CysaDex.Core.BusinessLogic
             this.retryTimer = new System.Timers.Timer();
             this.retryTimer.Elapsed += (sender, e) =>
             {
-                this.LoadJobs(this.CurrentSearchSettings, this.CurrentOffset);
+                lock (loadLock)
+                {
+                    // a tick of a timer that a load has cancelled meanwhile is dropped
+                    if (sender == this.retryTimer)
+                    {
+                        this.LoadJobs(this.CurrentSearchSettings, this.CurrentOffset);
+                    }
+                }
             };
             this.retryTimer.Interval = 2000;
             this.retryTimer.Start();
@@ -212,7 +226,7 @@ namespace CysaDex.Core.BusinessLogic
                         job.PopulateFromJson(j);
                         job.Weight = counter + CurrentOffset;
                         job.PartOfMostRecentResults = true;
-                        if (job.IsFavorited)
+                        if (job.IsFavorited && job.AddedToFavoritesDate == default(DateTime))
                         {
                             job.AddedToFavoritesDate = DateTime.Now;
                         }
@@ -289,7 +303,7 @@ namespace CysaDex.Core.BusinessLogic
                         job.PopulateFromJson(j);
                         job.Weight = counter;
                         job.PartOfMostRecentResults = true;
-                        if (job.IsFavorited)
+                        if (job.IsFavorited && job.AddedToFavoritesDate == default(DateTime))
                         {
                             job.AddedToFavoritesDate = DateTime.Now;
                         }

@@ -78,7 +78,8 @@ namespace CysaDex.Core.Database
 				}
 				else
 				{
-					return dataBase.Insert(item);
+					dataBase.Insert(item);
+					return item.ID;
 				}
 			}
 		}

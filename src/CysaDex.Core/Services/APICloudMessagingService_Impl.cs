@@ -64,6 +64,7 @@ namespace CysaDex.Core.Services
 
 			if (delayInSeconds != 0)
 				parameters.Add ("delay", string.Format("{0}",delayInSeconds));
+			parameters.Add ("push_jobs_newer_than", pushJobsNewerThan);
 			
 			request.AddBody (parameters);
 

@@ -229,6 +229,10 @@ namespace CysaDex.Core.Services
 
             currentRequestHandle = client.ExecuteAsync(request, response =>
             {
+                if (response.ResponseStatus == ResponseStatus.Aborted)
+                {
+                    return;
+                }
                 bool error = false;
 
                 // Http Status Code 200 means a successful result

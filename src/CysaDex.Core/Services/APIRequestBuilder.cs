@@ -19,7 +19,7 @@ namespace CysaDex.Core.Services
 				values;
 			foreach (var keyVal in RequestMap(sRequest)) {
 				key = keyVal.Key;
-				values = keyVal.Value;
+				values = (keyVal.Value ?? "").Replace ("\\", "\\\\").Replace ("\"", "\\\"");
 				json += "\"" + key + "\":\"" + values + "\"" + ",";
 			}
 			json = json.Remove (json.Length-1);
