@@ -1,3 +1,4 @@
+using System.Linq;
 using Android.Content;
 using Xunit;
 
@@ -33,6 +34,11 @@ namespace AppTests
             Assert.True(phone.Shown("resultsListContainer"));
             host.Back();
             phone.Until(() => phone.Top == "JobsActivity");
+            // the closed favourites screen no longer listens to the app's job manager
+            var core = System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(host.TopActivity.GetType().Assembly).Assemblies.Single(a => a.GetName().Name == "CysaDex.Core");
+            var manager = core.GetType("CysaDex.Core.BusinessLogic.ManagerProvider").GetMethod("JobManager").Invoke(null, null);
+            var handlers = (System.Delegate)manager.GetType().GetField("UpdatedFavorites", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(manager);
+            Assert.DoesNotContain(handlers.GetInvocationList(), h => h.Target.GetType().Name == "FavoritesViewController");
         }
 
         [Fact]

@@ -46,6 +46,8 @@ namespace AppTests
             phone.Until(() => phone.Top == "JobsActivity" && phone.Text("idJobsDetailNavTitle") == "Job 1 von 5");
             host.Back();
             phone.Until(() => phone.Top == "MainActivity" && phone.Text("newJobsTextView") == "5 neue Jobs");
+            host.Tap("newJobsFoundLayout");
+            Assert.Contains("event Benachrichtigungen/Neue Jobs geöffnet/5", host.AnalyticsHits);
         }
 
         [Fact]

@@ -154,6 +154,9 @@ namespace AppTests
             host.Tap("JobsButtonLayout");
             phone.Until(() => ((string)phone.SavedSettings()["FormattedSearchSentence"]).Contains("3 Zielgruppen"));
             host.Back();
+            // after coming back the phrase field's hints rotate again
+            string hint = ((TextView)host.FindView("searchPhraseTextView")).Hint;
+            phone.Until(() => ((TextView)host.FindView("searchPhraseTextView")).Hint != hint);
             // after coming back one tap opens the phrase field, also after it lost its focus
             host.Tap("searchPhraseTextView");
             host.Tap("searchviewText");

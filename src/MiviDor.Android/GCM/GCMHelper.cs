@@ -137,6 +137,8 @@ namespace job.Droid.GCM
             catch (Exception e)
             {
                 System.Console.Write("Exception in TriggerNotification :" + e.Message);
+                if (callback != null)
+                    callback(false);
             }
             
         }

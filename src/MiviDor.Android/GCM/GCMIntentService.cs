@@ -70,9 +70,9 @@ namespace job.Droid.GCM
                         count = System.Convert.ToInt16(intent.GetStringExtra("count"));
                         NotifyUser(count, jobs);
                     }
-                    catch (System.Exception)
+                    catch (System.Exception e)
                     {
-                        System.Console.WriteLine("EXCEPTION in Notifications, count couldn't be converted to an int.");
+                        System.Console.WriteLine("EXCEPTION in Notifications: " + e.Message);
                     }
                 }
             }

@@ -150,6 +150,7 @@ namespace job.Droid.UI
 
         private void SubscribeEvents()
         {
+            UnsubscribeEvents();
             Jobmanager.UpdatedFavorites += OnJobmanagerStatusUpdated;
             Jobmanager.UpdatedSearchResults += OnJobmanagerStatusUpdated;
             Jobmanager.RequestStarted += OnJobmanagerStatusUpdated;

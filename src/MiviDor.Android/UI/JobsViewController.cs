@@ -154,7 +154,7 @@ namespace job.Droid.UI {
 						UpdateFragment(selectedListIndex);
 					}
 				} catch (Exception e) {
-					Console.Write("EXCEPTION in savedInstance", e.Message);
+					Console.Write("EXCEPTION in savedInstance: {0}", e.Message);
 				}
 			} else {
 				currentView = lastSingleView;

@@ -69,8 +69,8 @@ namespace job.Droid.UI
 
 		public void SetFillState(float fillState)
         {
-			if (fillFraction > 1) { fillFraction = 1; }
-			if (fillFraction > 0.9) { fillFraction = 1; }
+			if (fillState > 1) { fillState = 1; }
+			if (fillState > 0.9) { fillState = 1; }
 
 			fillFraction = fillState;
 

@@ -509,6 +509,8 @@ namespace job.Droid.UI
 		{
 			FragmentTransaction fragTx = this.FragmentManager.BeginTransaction();
 			mapFrag = this.FragmentManager.FindFragmentById<CustomMapView>(Resource.Id.MyMapView);
+			if (mapFrag != null)
+				fragTx.Remove(mapFrag);
 
 			mapFrag = new CustomMapView();
 
@@ -880,17 +882,22 @@ namespace job.Droid.UI
 		private void SetSharedPrefsForLocations(string location)
 		{
 			ISharedPreferences prefs = Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(Activity);
-			ICollection<string> locationPrefs = prefs.GetStringSet("searchLocation", new List<string>());
+			ICollection<string> locationPrefs = new HashSet<string>(prefs.GetStringSet("searchLocation", new List<string>()));
 			if (!location.Equals(""))
 			{
+				// a string set keeps no order: the order of entry is kept beside it, oldest first
+				List<string> order = prefs.GetString("searchLocationOrder", "").Split('\n').Where(l => locationPrefs.Contains(l) && !l.Equals(location)).ToList();
+				order.Add(location);
 				locationPrefs.Add(location);
 				if (locationPrefs.Count == 6)
 				{
-					string lastEntry = locationPrefs.ElementAt(0);
+					string lastEntry = locationPrefs.Except(order).Concat(order).ElementAt(0);
 					locationPrefs.Remove(lastEntry);
+					order.Remove(lastEntry);
 				}
 				ISharedPreferencesEditor editor = prefs.Edit();
 				editor.PutStringSet("searchLocation", locationPrefs);
+				editor.PutString("searchLocationOrder", string.Join("\n", order));
 				editor.Apply();
 			}
 		}
@@ -1302,17 +1309,22 @@ namespace job.Droid.UI
 		private void SetSharedPrefsForSearchPhrase(string searchString)
 		{
 			ISharedPreferences prefs = Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(Activity);
-			ICollection<string> searchPrefs = prefs.GetStringSet("searchPhrases", new List<string>());
+			ICollection<string> searchPrefs = new HashSet<string>(prefs.GetStringSet("searchPhrases", new List<string>()));
 			if (!searchString.Equals(""))
 			{
+				// a string set keeps no order: the order of entry is kept beside it, oldest first
+				List<string> order = prefs.GetString("searchPhrasesOrder", "").Split('\n').Where(p => searchPrefs.Contains(p) && !p.Equals(searchString)).ToList();
+				order.Add(searchString);
 				searchPrefs.Add(searchString);
 				if (searchPrefs.Count == 6)
 				{
-					string lastEntry = searchPrefs.ElementAt(0);
+					string lastEntry = searchPrefs.Except(order).Concat(order).ElementAt(0);
 					searchPrefs.Remove(lastEntry);
+					order.Remove(lastEntry);
 				}
 				ISharedPreferencesEditor editor = prefs.Edit();
 				editor.PutStringSet("searchPhrases", searchPrefs);
+				editor.PutString("searchPhrasesOrder", string.Join("\n", order));
 				editor.Apply();
 			}
 		}
@@ -1632,6 +1644,7 @@ namespace job.Droid.UI
 			try
 			{
 				this.hintListHandler.RemoveCallbacksAndMessages(null);
+				this.hintListHandler = null;
 			}
 			catch (Exception e)
 			{
@@ -1751,6 +1764,7 @@ namespace job.Droid.UI
 
 		private void setCurrentAmountOfNewJobs(int amountNewJobs)
 		{
+			this.amountNewJobs = amountNewJobs;
 			Activity.RunOnUiThread(() =>
 			{
 				if (amountNewJobs == 0)

@@ -128,7 +128,7 @@ namespace job.Droid.UI
             if (restoreSearchMask > 0)
             {
                 ViewPager.SetCurrentItem(restoreSearchMask, false);
-                ((SearchMaskFragment)PagerAdapter.GetItem(restoreSearchMask)).loadJobs = true;
+                ((SearchMaskFragment)PagerAdapter.InstantiateItem(ViewPager, ViewPager.CurrentItem)).loadJobs = true;
             }
         }
 
@@ -301,7 +301,7 @@ namespace job.Droid.UI
             timer.Elapsed += (object a, ElapsedEventArgs c) =>
             {
                 
-                timer.Stop();
+                ((System.Timers.Timer)a).Stop();
                 SaveSearchSettings();
                 CysaDex.Core.BusinessLogic.ManagerProvider.JobManager().LoadJobs(SearchSettings);
 
